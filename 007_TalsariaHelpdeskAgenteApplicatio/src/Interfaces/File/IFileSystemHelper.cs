@@ -1,0 +1,10 @@
+namespace Talsaria.Helpdesk.Agente.Application.Interfaces.File
+{
+    /// <summary>
+    /// Gives the temporary folder path.
+    /// </summary>
+    public interface IFileSystemHelper
+    {
+        string GetTempFolder();
+    }
+}

@@ -1,0 +1,14 @@
+using Talsaria.Helpdesk.Agente.Domain.Model.Linux;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace Talsaria.Helpdesk.Agente.Application.Interfaces.Hardware.Linux
+{
+    /// <summary>
+    /// Monitors listed from xdpyinfo.
+    /// </summary>
+    public interface IXdpyinfoParser
+    {
+        Task<IEnumerable<Monitor>> ListMonitorsAsync();
+    }
+}

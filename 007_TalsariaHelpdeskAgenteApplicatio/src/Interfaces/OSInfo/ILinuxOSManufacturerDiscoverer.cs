@@ -1,0 +1,10 @@
+namespace Talsaria.Helpdesk.Agente.Application.Interfaces.OSInfo
+{
+    /// <summary>
+    /// Derives a vendor name from the text of a Linux OS description.
+    /// </summary>
+    public interface ILinuxOSManufacturerDiscoverer
+    {
+        string GetOSManufacturer(string osDescription);
+    }
+}

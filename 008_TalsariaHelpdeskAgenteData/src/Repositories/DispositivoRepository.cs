@@ -1,0 +1,15 @@
+namespace Talsaria.Helpdesk.Agente.Data.Repositories;
+
+using Microsoft.EntityFrameworkCore;
+using Talsaria.Helpdesk.Agente.Data.Context;
+using Talsaria.Helpdesk.Agente.Domain.Entities;
+using Talsaria.Helpdesk.Agente.Domain.Repository;
+
+/// <summary>
+/// Device repository with only the generic operations of the base class.
+/// </summary>
+public class DispositivoRepository : Repository<Dispositivo>, IDispositivoRepository
+{
+    public DispositivoRepository(TalsariaDbContext context) : base(context)
+    { }
+}

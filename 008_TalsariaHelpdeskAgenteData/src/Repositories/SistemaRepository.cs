@@ -1,0 +1,12 @@
+namespace Talsaria.Helpdesk.Agente.Data.Repositories;
+
+using Microsoft.EntityFrameworkCore;
+using Talsaria.Helpdesk.Agente.Data.Context;
+using Talsaria.Helpdesk.Agente.Domain.Entities;
+using Talsaria.Helpdesk.Agente.Domain.Repository;
+
+public class SistemaRepository : Repository<Sistema>, ISistemaRepository
+{
+    public SistemaRepository(TalsariaDbContext context) : base(context)
+    { }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.Configuration;
+
+namespace Talsaria.Helpdesk.Agente.Interface.Configuration
+{
+    public class AppConfiguration : IConfiguration
+    {
+        /// <summary>
+        /// A missing key gives null, which Convert.ChangeType turns into the default for reference
+        /// types but rejects for value types, so an int setting falls back to defaultValue.
+        /// </summary>
+        public T GetValue<T>(string configurationName, T defaultValue, bool throwExceptions = false)
+        {
+            try
+            {
+                var configuredValue = ConfigurationManager.AppSettings[configurationName];
+                
+                var convertedValue = (T)Convert.ChangeType(configuredValue, typeof(T));
+                
+                return convertedValue;
+            }
+            catch
+            {
+                // Conversion and lookup failures are rethrown only when the caller asks for it.
+                if (throwExceptions)
+                    throw;
+                
+                return defaultValue;
+            }
+        }
+    }
+}

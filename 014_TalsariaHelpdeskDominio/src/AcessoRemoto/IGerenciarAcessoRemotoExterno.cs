@@ -1,0 +1,17 @@
+namespace Talsaria.Helpdesk.Dominio.AcessoRemoto
+{
+    public interface IGerenciarAcessoRemotoExterno
+    {
+        bool EstaInstalado();
+
+        void Instalar();
+
+        void Desinstalar();
+
+        bool Configurar(string usuario, string nomeComputador);
+
+        void Iniciar();
+
+        void Parar();
+    }
+}

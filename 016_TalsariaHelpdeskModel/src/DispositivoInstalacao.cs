@@ -1,0 +1,85 @@
+using Talsaria.Helpdesk.Model.Enums;
+
+namespace Talsaria.Helpdesk.Model
+{
+    /// <summary>
+    /// Device registration payload; snake_case names follow the serialized fields, including the
+    /// spelling of macaddres.
+    /// </summary>
+    public class DispositivoInstalacao
+    {
+        public string token { get; set; }
+
+        public int empresa_id { get; set; }
+
+        public int cliente_id { get; set; }
+
+        public string hostname { get; set; }
+
+        public string observacao { get; set; }
+
+        public bool is_servidor { get; set; }
+
+        public string apelido { get; set; }
+
+        public string macaddres { get; set; }
+
+        public string ip_interno { get; set; }
+
+        public TipoDispositivo TipoDispositivo { get; set; }
+
+        public TipoAgent tipo_agent_id { get; set; }
+
+        public string ip_externo { get; set; }
+
+        public bool is_vm { get; set; }
+
+        public string dominio { get; set; }
+
+        public string ram_total { get; set; }
+
+        public string ram_usage { get; set; }
+
+        public string placa_mae { get; set; }
+
+        public string placa_mae_serial { get; set; }
+
+        public string processador { get; set; }
+
+        public string versao_client { get; set; }
+
+        public string mobile_storage_interno_total { get; set; }
+
+        public string mobile_storage_interno_utilizado { get; set; }
+
+        public string mobile_storage_interno_disponivel { get; set; }
+
+        public string usuario_logado { get; set; }
+
+        /// <summary>
+        /// Nullable where the agent may not know the value.
+        /// </summary>
+        public int? total_processadores { get; set; }
+
+        public string arquitetura_sistema_operacional { get; set; }
+
+        /// <summary>
+        /// Null leaves unsaid whether this is an agent.
+        /// </summary>
+        public bool? is_agent { get; set; }
+
+        public string proxy_endereco { get; set; }
+
+        public string proxy_porta { get; set; }
+
+        public string proxy_usuario { get; set; }
+
+        public string proxy_senha { get; set; }
+
+        public string placa_mae_product { get; set; }
+
+        public string placa_mae_modelo { get; set; }
+
+        public bool is_notebook { get; set; }
+    }
+}

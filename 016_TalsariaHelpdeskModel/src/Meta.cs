@@ -1,0 +1,10 @@
+namespace Talsaria.Helpdesk.Model
+{
+    /// <summary>
+    /// Response metadata carrying the pagination data.
+    /// </summary>
+    public class Meta
+    {
+        public Paginate paginate { get; set; }
+    }
+}
