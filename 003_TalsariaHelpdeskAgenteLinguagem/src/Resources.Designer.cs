@@ -2326,6 +2326,12 @@ namespace Talsaria.Helpdesk.Agente.Linguagem {
             }
         }
         
+        public static string MSG_RESTARTING_APPLICATION_TO_APPLY_UPDATE {
+            get {
+                return ResourceManager.GetString("MSG_RESTARTING_APPLICATION_TO_APPLY_UPDATE", resourceCulture);
+            }
+        }
+        
         public static string MSG_RESULT {
             get {
                 return ResourceManager.GetString("MSG_RESULT", resourceCulture);
@@ -2929,6 +2935,12 @@ namespace Talsaria.Helpdesk.Agente.Linguagem {
         public static string MSG_UPDATE_ACCEPTED_SESSION {
             get {
                 return ResourceManager.GetString("MSG_UPDATE_ACCEPTED_SESSION", resourceCulture);
+            }
+        }
+        
+        public static string MSG_UPDATE_FAILED {
+            get {
+                return ResourceManager.GetString("MSG_UPDATE_FAILED", resourceCulture);
             }
         }
         

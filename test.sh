@@ -1,0 +1,34 @@
+#!/usr/bin/env bash
+# Builds the solution and runs both test projects; exits non-zero on any failure.
+set -uo pipefail
+cd "$(dirname "$0")"
+
+# What a clean machine lacks: Mono (with libgdiplus) runs the net48 code, Xvfb its screens.
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! ldconfig -p | grep -q libgdiplus; then
+  export DEBIAN_FRONTEND=noninteractive
+  apt-get update -qq && apt-get install -y -qq mono-devel libgdiplus xvfb >/dev/null || exit 1
+fi
+export MONO_IOMAP=all
+export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
+
+dotnet build Talsaria.Helpdesk.sln -nologo -v q || exit 1
+
+passed=0; failed=0; status=0
+log=$(mktemp)
+dotnet test tests/Talsaria.Helpdesk.Agente.Tests --no-build -nologo 2>&1 | tee "$log"
+[ "${PIPESTATUS[0]}" -eq 0 ] || status=1
+p=$(grep -oE 'Passed: +[0-9]+' "$log" | awk '{s+=$2} END {print s+0}'); f=$(grep -oE 'Failed: +[0-9]+' "$log" | awk '{s+=$2} END {print s+0}')
+passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
+
+# The Windows Forms generation's tests run under Mono with the xunit console runner.
+legacy=tests/Talsaria.Helpdesk.Tests
+if [ -d "$legacy" ]; then
+  runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+  xvfb-run -a mono "$runner" "$legacy/bin/Debug/net48/Talsaria.Helpdesk.Tests.dll" -noshadow 2>&1 | tee "$log"
+  [ "${PIPESTATUS[0]}" -eq 0 ] || status=1
+  p=$(grep -oE 'Passed: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+'); f=$(grep -oE 'Failed: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')
+  passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
+fi
+rm -f "$log"
+echo "tests: $passed passed, $failed failed"
+exit $status
