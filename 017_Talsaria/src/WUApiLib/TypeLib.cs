@@ -12,7 +12,6 @@ namespace WUApiLib {
     [CompilerGenerated]
     [ComImport()]
     [Guid("D40CFF62-E08C-4498-941A-01E25F0FD33C")]
-    [TypeIdentifier]
     public interface ISearchResult {
 
         /// <summary>
@@ -33,7 +32,6 @@ namespace WUApiLib {
     [CompilerGenerated]
     [ComImport()]
     [Guid("8F45ABF1-F9AE-4B95-A933-F0F66E5056EA")]
-    [TypeIdentifier]
     public interface IUpdateSearcher {
         /// <summary>
         /// The criteria string is passed as a BSTR, and the call blocks until the agent finishes
