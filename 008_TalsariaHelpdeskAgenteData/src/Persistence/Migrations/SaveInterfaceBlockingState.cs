@@ -34,7 +34,7 @@ namespace Talsaria.Helpdesk.Agente.Data.Persistence.Migrations
                 table: "configuracao",
                 type: "INTEGER",
                 nullable: false,
-                defaultValue: TipoBloqueioMidiaRemovivel.Desbloqueado);
+                defaultValue: TipoBloqueioMidiaRemovivel.Liberado);
 
             // This follows the same rule as the drive column: existing rows get the enum default,
             // and the value must fall within the check list that follows.
@@ -43,7 +43,7 @@ namespace Talsaria.Helpdesk.Agente.Data.Persistence.Migrations
                 table: "configuracao",
                 type: "INTEGER",
                 nullable: false,
-                defaultValue: TipoBloqueioMidiaRemovivel.Desbloqueado);
+                defaultValue: TipoBloqueioMidiaRemovivel.Liberado);
 
             // The constraints come after the columns because they refer to them. SQLite cannot add
             // a constraint to an existing table, so the EF Core SQLite provider rebuilds the table
