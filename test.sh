@@ -26,7 +26,10 @@ if [ -d "$legacy" ]; then
   runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
   xvfb-run -a mono "$runner" "$legacy/bin/Debug/net48/Talsaria.Helpdesk.Tests.dll" -noshadow 2>&1 | tee "$log"
   [ "${PIPESTATUS[0]}" -eq 0 ] || status=1
-  p=$(grep -oE 'Passed: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+'); f=$(grep -oE 'Failed: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')
+  # The console runner's summary gives Total, Errors, Failed and Skipped, not Passed.
+  t=$(grep -oE 'Total: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+'); f=$(grep -oE 'Failed: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')
+  e=$(grep -oE 'Errors: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+'); s=$(grep -oE 'Skipped: [0-9]+' "$log" | tail -1 | grep -oE '[0-9]+')
+  p=$(( ${t:-0} - ${f:-0} - ${e:-0} - ${s:-0} )); f=$(( ${f:-0} + ${e:-0} ))
   passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
 fi
 rm -f "$log"

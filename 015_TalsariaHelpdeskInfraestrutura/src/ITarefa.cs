@@ -1,11 +1,11 @@
 namespace Talsaria.Helpdesk.Infraestrutura
 {
     /// <summary>
-    /// A unit of work for the Windows service; Executar reports success as a bool.
+    /// A unit of work for the Windows service.
     /// </summary>
     public interface ITarefa
     {
-        bool Executar();
+        void Executar();
         void Parar();
     }
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics.Eventing.Reader;
 using System.Diagnostics.Tracing;
 
 namespace Talsaria.Helpdesk.Infraestrutura.EventViewer
