@@ -50,25 +50,25 @@ namespace Talsaria.Helpdesk.Agente.CrossCutting.Gatilho
                 // ITriggerProcessorManager builds a new manager with fresh transient processors.
                 var triggerController = new TriggerProcessorManager(s.GetRequiredService<Microsoft.Extensions.Logging.ILogger<TriggerProcessorManager>>());
                 triggerController.SetHandler(GatilhoAcao.EnviarAlerta, s.GetRequiredService<SendAlertTriggerProcessor>());
-                triggerController.SetHandler(GatilhoAcao.ChamarSuporte, s.GetRequiredService<CreateCallTriggerProcessor>());
+                triggerController.SetHandler(GatilhoAcao.CriarChamado, s.GetRequiredService<CreateCallTriggerProcessor>());
                 triggerController.SetHandler(GatilhoAcao.EnviarEmail, s.GetRequiredService<SendEmailTriggerProcessor>());
 
                 // These platform checks must match the registration branches above, or
                 // GetRequiredService throws for a processor that was never registered.
                 if (RuntimeInformation.IsOSPlatform(OSPlatform.Windows))
                 {
-                    triggerController.SetHandler(GatilhoAcao.RestartServico, s.GetRequiredService<WindowsRestartServiceTriggerProcessor>());
-                    triggerController.SetHandler(GatilhoAcao.ExecutarScript, s.GetRequiredService<WindowsRunScriptTriggerProcessor>());
+                    triggerController.SetHandler(GatilhoAcao.Reiniciar, s.GetRequiredService<WindowsRestartServiceTriggerProcessor>());
+                    triggerController.SetHandler(GatilhoAcao.UtilizarScript, s.GetRequiredService<WindowsRunScriptTriggerProcessor>());
                 }
                 else if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux))
                 {
-                    triggerController.SetHandler(GatilhoAcao.RestartServico, s.GetRequiredService<LinuxRestartServiceTriggerProcessor>());
-                    triggerController.SetHandler(GatilhoAcao.ExecutarScript, s.GetRequiredService<LinuxRunScriptTriggerProcessor>());
+                    triggerController.SetHandler(GatilhoAcao.Reiniciar, s.GetRequiredService<LinuxRestartServiceTriggerProcessor>());
+                    triggerController.SetHandler(GatilhoAcao.UtilizarScript, s.GetRequiredService<LinuxRunScriptTriggerProcessor>());
                 }
                 else if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX))
                 {
-                    triggerController.SetHandler(GatilhoAcao.RestartServico, s.GetRequiredService<MACRestartServiceTriggerProcessor>());
-                    triggerController.SetHandler(GatilhoAcao.ExecutarScript, s.GetRequiredService<LinuxRunScriptTriggerProcessor>());
+                    triggerController.SetHandler(GatilhoAcao.Reiniciar, s.GetRequiredService<MACRestartServiceTriggerProcessor>());
+                    triggerController.SetHandler(GatilhoAcao.UtilizarScript, s.GetRequiredService<LinuxRunScriptTriggerProcessor>());
                 }
 
                 return triggerController;

@@ -24,6 +24,7 @@ using Talsaria.Helpdesk.Agente.Application.Interfaces.Hardware.Linux;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Hardware.MAC;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Helpers;
 using System.IO.Abstractions;
+using IFileVersionInfo = Talsaria.Helpdesk.Agente.Application.Interfaces.File.IFileVersionInfo;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Windows;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Impersonation;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Registry;

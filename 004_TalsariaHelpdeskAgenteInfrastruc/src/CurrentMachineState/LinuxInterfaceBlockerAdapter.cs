@@ -32,19 +32,19 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.CurrentMachineState
 
             switch (tipoBloqueioMidia)
             {
-                case TipoBloqueioMidiaRemovivel.BLOQUEIO_COMPLETO:
+                case TipoBloqueioMidiaRemovivel.BloqueioTotal:
                     sb.AppendLine("SUBSYSTEMS==\"usb\", ACTION==\"add\", DRIVERS==\"usb-storage\", RUN+=\"/bin/sh -c 'echo 0 > /sys$env{DEVPATH}/authorized'\"");
                     sb.AppendLine("SUBSYSTEMS==\"usb\", ACTION==\"remove\", DRIVERS==\"usb-storage\", RUN+=\"/bin/sh -c 'echo 1 > /sys$env{DEVPATH}/authorized'\"");
                     // Optical media is ejected on every change event, which blocks discs only in
                     // the complete mode.
                     sb.AppendLine("SUBSYSTEM==\"block\", ENV{ID_CDROM}==\"?*\", ACTION==\"change\", RUN+=\"/bin/sh -c 'eject /dev/%k'\"");
                     break;
-                case TipoBloqueioMidiaRemovivel.BLOQUEIO_ESCRITA:
+                case TipoBloqueioMidiaRemovivel.BloqueioSomenteLeitura:
                     // Write blocking sets the device read-only on add and clears it on remove.
                     sb.AppendLine("SUBSYSTEMS==\"usb\", ACTION==\"add\", DRIVERS==\"usb-storage\", RUN+=\"/sbin/hdparm -r1 /dev/%k\"");
                     sb.AppendLine("SUBSYSTEMS==\"usb\", ACTION==\"remove\", DRIVERS==\"usb-storage\", RUN+=\"/sbin/hdparm -r0 /dev/%k\"");
                     break;
-                case TipoBloqueioMidiaRemovivel.BLOQUEIO_LEITURA:
+                case TipoBloqueioMidiaRemovivel.Liberado:
                     // Both rules authorize the device, so this mode leaves USB storage usable.
                     sb.AppendLine("SUBSYSTEMS==\"usb\", ACTION==\"add\", DRIVERS==\"usb-storage\", RUN+=\"/bin/sh -c 'echo 1 > /sys$env{DEVPATH}/authorized'\"");
                     sb.AppendLine("SUBSYSTEMS==\"usb\", ACTION==\"remove\", DRIVERS==\"usb-storage\", RUN+=\"/bin/sh -c 'echo 1 > /sys$env{DEVPATH}/authorized'\"");

@@ -10,16 +10,16 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.CurrentMachineState
     public class LinuxInterfaceState : IInterfaceState
     {
         /// <summary>
-        /// Always reports read-only mode whatever rules file is on disk.
+        /// Always reports the unblocked mode (Liberado) whatever rules file is on disk.
         /// </summary>
         public TipoBloqueioMidiaRemovivel GetDriveBlockingType()
         {
-            return TipoBloqueioMidiaRemovivel.BLOQUEIO_LEITURA;
+            return TipoBloqueioMidiaRemovivel.Liberado;
         }
 
         public TipoBloqueioMidiaRemovivel GetUSBBlockingType()
         {
-            return TipoBloqueioMidiaRemovivel.BLOQUEIO_LEITURA;
+            return TipoBloqueioMidiaRemovivel.Liberado;
         }
     }
 }

@@ -50,11 +50,11 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.CurrentMachineState
 
             switch (tipoBloqueio)
             {
-                case TipoBloqueioMidiaRemovivel.BLOQUEIO_ESCRITA:
+                case TipoBloqueioMidiaRemovivel.BloqueioSomenteLeitura:
                     _windowsRegistry.Write(key, BLOCK_WRITEKEY, BLOCKED, RegistryValueKind.DWord);
                     break;
 
-                case TipoBloqueioMidiaRemovivel.BLOQUEIO_COMPLETO:
+                case TipoBloqueioMidiaRemovivel.BloqueioTotal:
                     _windowsRegistry.Write(key, BLOCK_READKEY, BLOCKED, RegistryValueKind.DWord);
                     _windowsRegistry.Write(key, BLOCK_WRITEKEY, BLOCKED, RegistryValueKind.DWord);
                     break;
@@ -72,16 +72,16 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.CurrentMachineState
             // the last case.
             if (blockRead == BLOCKED && blockWrite == BLOCKED)
             {
-                return TipoBloqueioMidiaRemovivel.BLOQUEIO_COMPLETO;
+                return TipoBloqueioMidiaRemovivel.BloqueioTotal;
             }
 
             if (blockWrite == BLOCKED)
             {
-                return TipoBloqueioMidiaRemovivel.BLOQUEIO_ESCRITA;
+                return TipoBloqueioMidiaRemovivel.BloqueioSomenteLeitura;
             }
 
             // Any other combination, including missing values, reads as this default mode.
-            return TipoBloqueioMidiaRemovivel.BLOQUEIO_LEITURA;
+            return TipoBloqueioMidiaRemovivel.Liberado;
         }
     }
 }

@@ -24,8 +24,8 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.EventViewer
                 Id = grouped.Key.EventId,
                 titulo = grouped.Key.Source,
                 descricao = grouped.Key.Mensagem,
-                gravidade_id = GravidadeAlerta.INFO_MUY_BAIXA,
-                alerta_tipo_id = TipoAlerta.EVENT_VIEWER,
+                gravidade_id = GravidadeAlerta.Information,
+                alerta_tipo_id = TipoAlerta.EventViewer,
                 ocorrencias = grouped.Select(dates => new EventoDataDTO
                 {
                     data = dates.Data,

@@ -86,7 +86,7 @@ public class LinuxPeripheralDeviceCollector : IPeripheralDeviceCollector
 
         var soundDevices = _lspciSoundParser.ListSoundDevices();
         IEnumerable<PerifericoDispositivoModel> soundCards = soundDevices
-            .Select(x => new PerifericoDispositivoModel(TipoPeriferico.SoundCard,
+            .Select(x => new PerifericoDispositivoModel(TipoPeriferico.Midia,
                 x.Name,
                 x.Vendor,
                 x.Name));

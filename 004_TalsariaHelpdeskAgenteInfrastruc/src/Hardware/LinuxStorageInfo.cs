@@ -153,27 +153,27 @@ public class LinuxStorageInfo : IStorageInfo
     /// </summary>
     private SystemDisk GetSystemDisk(string diskType, bool isRemovable)
     {
-        SystemDisk disk = SystemDisk.MassStorage;
+        SystemDisk disk = SystemDisk.None;
 
         if (diskType.Contains("Linux"))
         {
-            disk = SystemDisk.BootDisk;
+            disk = SystemDisk.Linux;
         }
         else if (isRemovable)
         {
-            disk = SystemDisk.Removable;
+            disk = SystemDisk.USB;
         }
 
         return disk;
     }
 
     /// <summary>
-    /// Removable drives are reported as NetworkDrive and never probed for SSD; fixed drives are SSD
+    /// Removable drives are reported as USB and never probed for SSD; fixed drives are SSD
     /// or HDD per lsblk.
     /// </summary>
     private DiskType GetDiskType(string disk, bool isRemovable)
     {
-        DiskType diskType = DiskType.NetworkDrive;
+        DiskType diskType = DiskType.USB;
 
         if (!isRemovable)
         {

@@ -116,7 +116,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware
                             lshwDisplay.Driver,
                             modInfo.Version,
                             modInfo.Date.ToVideoDateFormat(),
-                            VideoArchitecture.GLX,
+                            VideoArchitecture.Other,
                             (uint?)xRandrItem?.GetMaxRefreshRate(),
                             (uint?)xRandrItem?.GetMinRefreshRate(),
                             (uint?)xRandrItem?.GetCurrentRefreshRate(),

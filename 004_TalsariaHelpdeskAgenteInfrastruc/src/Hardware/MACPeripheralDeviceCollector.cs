@@ -80,13 +80,13 @@ public class MACPeripheralDeviceCollector : IPeripheralDeviceCollector
             }
 
 
-            list.Add(new PerifericoDispositivoModel(TipoPeriferico.CAMERA, camera.DeviceName, manufacturer, camera.DeviceName));
+            list.Add(new PerifericoDispositivoModel(TipoPeriferico.Camera, camera.DeviceName, manufacturer, camera.DeviceName));
         }
     }
 
     private void AddAudios(List<PerifericoDispositivoModel> list, IEnumerable<MACAudioDataType> audioDevices)
     {
-        list.AddRange(audioDevices.Select(x => new PerifericoDispositivoModel(TipoPeriferico.SOUND, x.DeviceName, x.Manufacturer, x.DeviceName)));
+        list.AddRange(audioDevices.Select(x => new PerifericoDispositivoModel(TipoPeriferico.Midia, x.DeviceName, x.Manufacturer, x.DeviceName)));
     }
 
     private void AddDisplays(List<PerifericoDispositivoModel> list, IEnumerable<MACDisplayDataType> displayDevices)
@@ -96,7 +96,7 @@ public class MACPeripheralDeviceCollector : IPeripheralDeviceCollector
             // Only internal displays get a manufacturer; external ones get an empty string.
             var manufacturer = x.ConnectionType == "Internal" ? APPLE_MANUFACTURER : string.Empty;
 
-            return new PerifericoDispositivoModel(TipoPeriferico.DISPLAY, x.Name, manufacturer, x.Name);
+            return new PerifericoDispositivoModel(TipoPeriferico.Monitor, x.Name, manufacturer, x.Name);
         }));
     }
 
@@ -114,12 +114,12 @@ public class MACPeripheralDeviceCollector : IPeripheralDeviceCollector
                                         var deviceName = values[0];
                                         var manufacturer = string.Join(" ", values.Skip(1));
 
-                                        return new PerifericoDispositivoModel(TipoPeriferico.PRINTER, x.PrinterName, deviceName, manufacturer);
+                                        return new PerifericoDispositivoModel(TipoPeriferico.Impressora, x.PrinterName, deviceName, manufacturer);
                                     }));
     }
 
     private void AddUSB(List<PerifericoDispositivoModel> list, List<MACUSBDevice> usbDevices)
     {
-        list.AddRange(usbDevices.Select(x => new PerifericoDispositivoModel(TipoPeriferico.USB, x.DeviceName, x.VendorId, x.DeviceName)));
+        list.AddRange(usbDevices.Select(x => new PerifericoDispositivoModel(TipoPeriferico.Outros, x.DeviceName, x.VendorId, x.DeviceName)));
     }
 }

@@ -67,7 +67,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware
             foreach (MACStorageDataType storage in parsedStorageUnits)
             {
                 DriveType driveType = DriveType.Fixed;
-                DiskType type = DiskType.Desconhecido;
+                DiskType type = DiskType.Unespecified;
                 string interfaceType = string.Empty;
                 string manufacturer = string.Empty;
                 string firmware = string.Empty;
@@ -91,7 +91,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware
                     serialNumber = disk.SerialNumber;
                     // The solid-state flag comes from the diskutil info for this storage unit, not
                     // from the matched disk entry.
-                    type = utilInfo.IsSolidState ? DiskType.SSD : DiskType.HD;
+                    type = utilInfo.IsSolidState ? DiskType.SSD : DiskType.HDD;
                     partitionsCount = GetPartitionsCount(disk.BSDName);
                     SMARTStatus = disk.SMARTStatus;
                     smartAttributes = _macSmartctlDataCollector.GetSmartData(disk.BSDName);
@@ -110,7 +110,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware
                         manufacturer = mACUSBDevice.Manufacturer;
                         firmware = mACUSBDevice.Version;
                         serialNumber = mACUSBDevice.SerialNumber;
-                        type = DiskType.Removivel;
+                        type = DiskType.USB;
                         partitionsCount = GetPartitionsCount(volume.BSDName);
                     }
                 }
@@ -134,7 +134,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware
                     NOT_AVAILABLE_MEASURE,
                     type,
                     storage.VolumeName,
-                    removable ? SystemDisk.DiscoDeInstalacaoDoSistemaOperacional : SystemDisk.Outro,
+                    removable ? SystemDisk.Mac : SystemDisk.None,
                     driveType,
                     0,
                     storage.FileSystem,

@@ -50,7 +50,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware
                     driverVersion?.Location,
                     driverVersion?.DriverVersion,
                     FormatDate(driverVersion?.DriverDate),
-                    Domain.Enums.VideoArchitecture.Outro,
+                    Domain.Enums.VideoArchitecture.Other,
                     parsedRefreshRate.maxRefreshRate,
                     parsedRefreshRate.minRefreshRate,
                     card.CurrentRefreshRate,

@@ -56,7 +56,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.OSInfo
 
         #region Properties
 
-        public override TipoAgent GetAgentType() => TipoAgent.MacOS;
+        public override TipoAgent GetAgentType() => TipoAgent.Mac;
 
         /// <summary>
         /// Prefer the setup marker file's birth time; fall back to the newest macOS entry in

@@ -63,7 +63,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.RemoteAccess
                 {
                     // Set only on the in-memory object; it is persisted by the next
                     // AddOrUpdateAsync in accept or reject.
-                    session.Status = StatusSessaoRemota.EmEspera;
+                    session.Status = StatusSessaoRemota.AgAceitacao;
 
                     var needPermission = NeedPermission(requestPermission);
                     var isServer = await SystemInfo.IsServerAsync();
@@ -92,7 +92,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.RemoteAccess
 
         /// <summary>
         /// On success the server is told before the local record is updated; on failure the status
-        /// is set first so RejectSession stores FalhaAoConfigurar.
+        /// is set first so RejectSession stores Erro.
         /// </summary>
         public async Task TryAcceptSessionAsync(AcessoRemoto session, int deviceId)
         {
@@ -100,7 +100,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.RemoteAccess
             {
                 Logger.LogInformation(Resources.MSG_SENDING_ACCEPT_SESSION_TO_SERVER);
 
-                session.Status = StatusSessaoRemota.Aceito;
+                session.Status = StatusSessaoRemota.EmAndamento;
                 await RemoteAccessAPI.PostAcceptSessionAsync(session.IdSessao, session.Token);
 
                 var result = await SessaoRemotaService.AddOrUpdateAsync(session);
@@ -108,7 +108,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.RemoteAccess
             }
             else
             {
-                session.Status = StatusSessaoRemota.FalhaAoConfigurar;
+                session.Status = StatusSessaoRemota.Erro;
 
                 await Logger.LogErrorAndSaveToDB<BaseRemoteAccess>(Resources.MSG_REMOTESSESION_COULD_NOT_BE_STARTED);
 

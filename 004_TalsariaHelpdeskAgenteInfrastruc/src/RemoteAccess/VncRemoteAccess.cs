@@ -48,7 +48,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.RemoteAccess
             var authorized = await _remoteAccessAuthorizer.LaunchProcessAsync(session.UrlTelaSolicitacao);
             {
                 // When the user declines, nothing is reported or stored, so the session stays in
-                // EmEspera.
+                // AgAceitacao.
                 if (authorized)
                     await TryAcceptSessionAsync(session, deviceId);
             }

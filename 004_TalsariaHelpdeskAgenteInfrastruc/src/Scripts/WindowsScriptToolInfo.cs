@@ -17,11 +17,11 @@ public class WindowsScriptToolInfo : IWindowsScriptToolInfo
 
         // https://ss64.com/nt/cmd.html
         // https://learn.microsoft.com/en-us/windows/win32/fileio/naming-a-file
-        AddOrUpdateTool(TipoExtensaoScript.BAT, new ScriptToolInfo("cmd.exe", "/C", "bat"));
-        AddOrUpdateTool(TipoExtensaoScript.VBS, new ScriptToolInfo("cmd.exe", "/C", "vbs"));
+        AddOrUpdateTool(TipoExtensaoScript.bat, new ScriptToolInfo("cmd.exe", "/C", "bat"));
+        AddOrUpdateTool(TipoExtensaoScript.vbs, new ScriptToolInfo("cmd.exe", "/C", "vbs"));
         // The tool's arguments come before the quoted script path, giving for example:
         // -ExecutionPolicy Unrestricted -File "C:\x.ps1".
-        AddOrUpdateTool(TipoExtensaoScript.PS1, new ScriptToolInfo("powershell.exe", "-ExecutionPolicy Unrestricted -File", "ps1"));
+        AddOrUpdateTool(TipoExtensaoScript.powershell, new ScriptToolInfo("powershell.exe", "-ExecutionPolicy Unrestricted -File", "ps1"));
     }
 
     /// <summary>

@@ -34,7 +34,7 @@ namespace Talsaria.Helpdesk.Agente.Application.DTOs
     /// <summary>
     /// Starts as Desconhecido, so it has a defined value when detection fills nothing in.
     /// </summary>
-    public SystemDisk sistema_disco_id { get; set; } = SystemDisk.Desconhecido;
+    public SystemDisk sistema_disco_id { get; set; } = SystemDisk.None;
     public string espaco_utilizado { get; set; }
     public string formato { get; set; }
     public DriveType tipo_drive { get; set; }

@@ -15,15 +15,15 @@ namespace Talsaria.Helpdesk.Agente.Application.Extensions
         {
             switch (tarefa.Tipo)
             {
-                case TipoDiretiva.Recurring:
+                case TipoDiretiva.Continuo:
                     return tarefa.VerifyRecurring();
-                case TipoDiretiva.OneTime:
+                case TipoDiretiva.UnicaVez:
                     return tarefa.VerifyOneTime();
-                case TipoDiretiva.Daily:
+                case TipoDiretiva.Diario:
                     return tarefa.VerifyDaily();
-                case TipoDiretiva.Weekly:
+                case TipoDiretiva.Semanal:
                     return tarefa.VerifyWeekly();
-                case TipoDiretiva.Monthly:
+                case TipoDiretiva.Mensal:
                     return tarefa.VerifyMonthly();
                 default:
                     return false;

@@ -37,7 +37,7 @@ namespace Talsaria.Helpdesk.Agente.Application.SystemServices
 
             // Only the running sub-state counts; a unit that is, for example, exited or waiting
             // reports false.
-            return service.Sub == SystemctlSubState.running;
+            return service.Sub == SystemctlSubState.Running;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace Talsaria.Helpdesk.Agente.Application.SystemServices
         public ValueTask<IEnumerable<WindowsServiceModel>> GetServicesAsync()
         {
             return ValueTask.FromResult(_linuxServiceManager.ListServices()
-                .Select(x => new WindowsServiceModel(x.Unit, x.Description, x.Unit, x.Path, x.Sub == SystemctlSubState.running ? StatusServiceWindows.Running : StatusServiceWindows.Stopped, TipoInicializacao.DesabilitadoIndireto, null)));
+                .Select(x => new WindowsServiceModel(x.Unit, x.Description, x.Unit, x.Path, x.Sub == SystemctlSubState.Running ? StatusServiceWindows.Iniciado : StatusServiceWindows.Parado, TipoInicializacao.Desativado, null)));
         }
     }
 }

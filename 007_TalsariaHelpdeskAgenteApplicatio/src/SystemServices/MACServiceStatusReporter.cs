@@ -19,5 +19,21 @@ namespace Talsaria.Helpdesk.Agente.Application.SystemServices
             _macLaunchctlServiceParser = macLaunchctlServiceParser;
             _logger = logger;
         }
+
+        /// <summary>
+        /// A launchd job counts as running only when it has a PID.
+        /// </summary>
+        public bool IsServiceRunning(string serviceName)
+        {
+            var service = _macLaunchctlServiceParser.GetServiceByName(serviceName);
+
+            if (service is null)
+            {
+                _logger.LogDebug(Resources.MSG_SERVICE_NOT_FOUND, serviceName);
+                return false;
+            }
+
+            return service.Pid.HasValue;
+        }
     }
 }

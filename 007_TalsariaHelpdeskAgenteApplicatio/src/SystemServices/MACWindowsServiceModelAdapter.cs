@@ -24,7 +24,7 @@ namespace Talsaria.Helpdesk.Agente.Application.SystemServices
         public ValueTask<IEnumerable<WindowsServiceModel>> GetServicesAsync()
         {
             return ValueTask.FromResult(_macLaunchctlServiceParser.GetAllServices().Select(
-                x => new WindowsServiceModel(x.Label, string.Empty, x.Label, x.ServicePath, x.Pid.HasValue ? StatusServiceWindows.Running : StatusServiceWindows.Stopped, TipoInicializacao.DesabilitadoIndireto, null)
+                x => new WindowsServiceModel(x.Label, string.Empty, x.Label, x.ServicePath, x.Pid.HasValue ? StatusServiceWindows.Iniciado : StatusServiceWindows.Parado, TipoInicializacao.Desativado, null)
                 ));
         }
     }

@@ -6,7 +6,6 @@ using Talsaria.Helpdesk.Agente.Application.Interfaces.OSInfo;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo.Install;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Token;
-using Talsaria.Helpdesk.Agente.Domain.ValueObjects;
 using Talsaria.Helpdesk.Agente.Linguagem;
 
 namespace Talsaria.Helpdesk.Agente.Application.Token

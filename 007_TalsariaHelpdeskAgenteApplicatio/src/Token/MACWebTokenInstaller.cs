@@ -1,3 +1,4 @@
+using Talsaria.Helpdesk.Agente.Application.API;
 using Talsaria.Helpdesk.Agente.Application.API.Factories;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Hardware;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.OSInfo;

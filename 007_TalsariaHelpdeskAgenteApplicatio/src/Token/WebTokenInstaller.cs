@@ -1,9 +1,7 @@
 using Fclp;
 using Talsaria.Helpdesk.Agente.Application.API;
 using Talsaria.Helpdesk.Agente.Application.API.Factories;
-using Talsaria.Helpdesk.Agente.Application.API.Services;
 using Talsaria.Helpdesk.Agente.Application.DTOs;
-using Talsaria.Helpdesk.Agente.Application.Facilities;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Hardware;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.OSInfo;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo.Install;

@@ -49,7 +49,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Trigger
             // nothing runs.
             if (!tipo.HasValue)
             {
-                await this.SendAlert(string.Format("O serviço {0} parou, mas não foi possível executar o script. \nErro: {1}", servico, "Script sem extensão!"), "Erro no gatilho de executar script no fluxo de automação/monitoramento", GravidadeAlerta.Critica, TipoAlerta.ErroExecucaoScript);
+                await this.SendAlert(string.Format("O serviço {0} parou, mas não foi possível executar o script. \nErro: {1}", servico, "Script sem extensão!"), "Erro no gatilho de executar script no fluxo de automação/monitoramento", GravidadeAlerta.Critical, TipoAlerta.ErroGatilhoAutomacao);
                 return;
             }
             var errors = string.Empty;
@@ -69,13 +69,13 @@ namespace Talsaria.Helpdesk.Agente.Application.Trigger
             catch (Exception ex)
             {
                 await this.Logger.LogErrorAndSaveToDB(ex, Resources.MSG_FAILED_EXECUTE_SCRIPT);
-                await this.SendAlert(string.Format("O serviço {0} parou, mas não foi possível executar o script. \nErro: {1}", servico, ex.ToString()), "Erro no gatilho de executar script no fluxo de automação/monitoramento", GravidadeAlerta.Critica, TipoAlerta.ErroExecucaoScript);
+                await this.SendAlert(string.Format("O serviço {0} parou, mas não foi possível executar o script. \nErro: {1}", servico, ex.ToString()), "Erro no gatilho de executar script no fluxo de automação/monitoramento", GravidadeAlerta.Critical, TipoAlerta.ErroGatilhoAutomacao);
             }
             // exitCode stays 0 when launching threw, so that case produces only the exception
             // alert above, not a second one.
             if (exitCode != 0)
             {
-                await this.SendAlert(string.Format("O serviço {0} parou, mas não foi possível executar o script. \nErro: {1}", servico, errors), "Erro no gatilho de executar script no fluxo de automação/monitoramento", GravidadeAlerta.Critica, TipoAlerta.ErroExecucaoScript);
+                await this.SendAlert(string.Format("O serviço {0} parou, mas não foi possível executar o script. \nErro: {1}", servico, errors), "Erro no gatilho de executar script no fluxo de automação/monitoramento", GravidadeAlerta.Critical, TipoAlerta.ErroGatilhoAutomacao);
             }
             // The temp file is deleted after both success and failure, but not if writing or
             // alerting throws first.

@@ -40,7 +40,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Trigger
             catch (Exception ex)
             {
                 var title = "Erro ao executar o gatilho no fluxo de automação/monitoramento";
-                await this.SendAlert(ex.Message, title, GravidadeAlerta.Critica, TipoAlerta.ErroExecucaoScript);
+                await this.SendAlert(ex.Message, title, GravidadeAlerta.Critical, TipoAlerta.ErroGatilhoAutomacao);
             }
             return success;
         }

@@ -37,7 +37,7 @@ public class LinuxRestartServiceTriggerProcessor : BaseTriggerProcessor
             var errorDescription = Resources.MSG_FAILED_TO_RESTART_SERVICE;
             await this.Logger.LogErrorAndSaveToDB(errorDescription);
             this.Logger.LogInformation(Resources.MSG_COULD_NOT_RESTART_SERVICE, serviceName);
-            await this.SendAlert(errorDescription, "Erro ao reiniciar serviço", GravidadeAlerta.Critica, TipoAlerta.ErroExecucaoScript);
+            await this.SendAlert(errorDescription, "Erro ao reiniciar serviço", GravidadeAlerta.Critical, TipoAlerta.ErroGatilhoAutomacao);
         }
     }
 }

@@ -38,7 +38,7 @@ public class MACRestartServiceTriggerProcessor : BaseTriggerProcessor
             // successful.
             await this.Logger.LogErrorAndSaveToDB(ex, errorDescription);
             this.Logger.LogInformation(Resources.MSG_COULD_NOT_RESTART_SERVICE, serviceName);
-            await this.SendAlert(errorDescription, "Erro ao reiniciar serviço", GravidadeAlerta.Critica, TipoAlerta.ErroExecucaoScript);
+            await this.SendAlert(errorDescription, "Erro ao reiniciar serviço", GravidadeAlerta.Critical, TipoAlerta.ErroGatilhoAutomacao);
         }
     }
 }

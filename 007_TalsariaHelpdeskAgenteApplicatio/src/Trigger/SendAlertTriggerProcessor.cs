@@ -16,7 +16,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Trigger
         protected override async Task PerformTrigger(string serviceName, GatilhoMonitoramento gatilhoMonitoramento, TipoExtensaoScript? extension, string script)
         {
             this.Logger.LogDebug(Resources.MSG_RUNNING_SEND_ALERT_TRIGGER);
-            await this.SendAlert(string.Format("O serviço {0} está parado.", serviceName), "Serviço parado", GravidadeAlerta.Baixa, TipoAlerta.ServicoLocalDown);
+            await this.SendAlert(string.Format("O serviço {0} está parado.", serviceName), "Serviço parado", GravidadeAlerta.Warning, TipoAlerta.ServicoParado);
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Trigger
             {
                 await Logger.LogErrorAndSaveToDB(ex, Resources.MSG_FAILED_TO_RESTART_SERVICE);
                 Logger.LogInformation(Resources.MSG_COULD_NOT_RESTART_SERVICE, serviceName);
-                await SendAlert(ex.Message, "Erro ao reiniciar serviço", GravidadeAlerta.Alta, TipoAlerta.ServicoStatus);
+                await SendAlert(ex.Message, "Erro ao reiniciar serviço", GravidadeAlerta.Erro, TipoAlerta.ServicoParado);
             }
         }
     }

@@ -5,7 +5,7 @@ using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.WebSocket;
 using Talsaria.Helpdesk.Agente.Linguagem;
 
-namespace Talsaria.Helpdesk.Agente.Application.Websocket;
+namespace Talsaria.Helpdesk.Agente.Application.WebSocket;
 
 /// <summary>
 /// Dispatches server events to every handler registered for the event type, in registration order.

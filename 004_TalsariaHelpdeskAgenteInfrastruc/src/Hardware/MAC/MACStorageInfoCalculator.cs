@@ -37,7 +37,7 @@ public class MACStorageInfoCalculator : IMACStorageInfoCalculator
         ulong free = 0;
 
         // Removable units are excluded below, so the totals cover internal storage only.
-        IEnumerable<MACStorageDataType> storageUnits = _macStorageDataTypeParser.ParseStorageUnits(filterVirtualMachineStorage: true);
+        IEnumerable<MACStorageDataType> storageUnits = _macStorageDataTypeParser.ParseStorageUnits(removeMounts: true);
         foreach (MACStorageDataType storageUnit in storageUnits)
         {
             MACDiskUtilInfo diskUtilInfo = _macDiskUtilInfoParser.ParseData(storageUnit.BSDName);

@@ -67,8 +67,8 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Installation.Handlers
             // A missing legacy lock state becomes NENHUM. Otherwise the stored number is cast
             // straight to TipoBloqueioMidiaRemovivel, so the legacy values must match that enum's
             // numeric values.
-            await _configuracaoService.UpdateLastUSBStateAsync(configuracao.EstadoBloqueioUsbAntesInstalacao.HasValue ? (TipoBloqueioMidiaRemovivel)configuracao.EstadoBloqueioUsbAntesInstalacao.Value : TipoBloqueioMidiaRemovivel.NENHUM);
-            await _configuracaoService.UpdateLastDriveStateAsync(configuracao.EstadoBloqueioDriveAntesInstalacao.HasValue ? (TipoBloqueioMidiaRemovivel)configuracao.EstadoBloqueioDriveAntesInstalacao.Value : TipoBloqueioMidiaRemovivel.NENHUM);
+            await _configuracaoService.UpdateLastUSBStateAsync(configuracao.EstadoBloqueioUsbAntesInstalacao.HasValue ? (TipoBloqueioMidiaRemovivel)configuracao.EstadoBloqueioUsbAntesInstalacao.Value : TipoBloqueioMidiaRemovivel.Liberado);
+            await _configuracaoService.UpdateLastDriveStateAsync(configuracao.EstadoBloqueioDriveAntesInstalacao.HasValue ? (TipoBloqueioMidiaRemovivel)configuracao.EstadoBloqueioDriveAntesInstalacao.Value : TipoBloqueioMidiaRemovivel.Liberado);
             // Any value above zero counts as installed. Null, zero and negative values all become
             // false.
             await _configuracaoService.UpdateGetscreenStatusAsync(configuracao.GetscreenInstalado.HasValue ? (configuracao.GetscreenInstalado.Value > 0 ? true : false) : false);

@@ -1,6 +1,5 @@
 using Microsoft.Extensions.Logging;
 using Talsaria.Helpdesk.Agente.Application.Extensions;
-using Talsaria.Helpdesk.Agente.Application.Jobs.Facade.Interfaces;
 using Talsaria.Helpdesk.Agente.Application.Services.Interfaces;
 using Talsaria.Helpdesk.Agente.Domain.Comparers;
 using Talsaria.Helpdesk.Agente.Domain.Entities;

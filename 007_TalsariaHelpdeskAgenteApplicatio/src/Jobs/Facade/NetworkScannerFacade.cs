@@ -3,7 +3,6 @@ using Microsoft.Extensions.Logging;
 using Talsaria.Helpdesk.Agente.Application.API;
 using Talsaria.Helpdesk.Agente.Application.DTOs;
 using Talsaria.Helpdesk.Agente.Application.Extensions;
-using Talsaria.Helpdesk.Agente.Application.Jobs.Facade.Interfaces;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Network;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Network.Args;
 using Talsaria.Helpdesk.Agente.Application.Network;

@@ -93,7 +93,7 @@ namespace Talsaria.Helpdesk.Agente.Application.SoftwareInfo.Inventory
             string versao = sistema.Versao;
             // IsServerAsync is awaited again in GetDeviceAsync, so one inventory asks the same
             // question twice.
-            TipoSistema tipo = await _systemInfo.IsServerAsync() ? TipoSistema.Server : TipoSistema.Desktop;
+            TipoSistema tipo = await _systemInfo.IsServerAsync() ? TipoSistema.Servidor : TipoSistema.Desktop;
 
             return new Sistema(nome, versao, tipo, sistema.ChaveLicenca);
         }
@@ -112,8 +112,8 @@ namespace Talsaria.Helpdesk.Agente.Application.SoftwareInfo.Inventory
                 NumeroSerialPlacaMae = _motherBoardInfo.SerialNumber,
                 PlacaMae = _motherBoardInfo.Manufacturer,
                 Processador = await _deviceInfo.GetProcessorNameAsync(),
-                Tipo = (int)TipoDispositivo.DISPOSITIVO,
-                Papel = await _systemInfo.IsServerAsync() ? PapelDispositivo.SERVER : PapelDispositivo.WORKSTATION,
+                Tipo = (int)TipoDispositivo.Desktop,
+                Papel = await _systemInfo.IsServerAsync() ? PapelDispositivo.Servidor : PapelDispositivo.Workstation,
             };
 
             return dispositivo;
@@ -175,11 +175,11 @@ namespace Talsaria.Helpdesk.Agente.Application.SoftwareInfo.Inventory
                 SlotsMemoria = _mapper.Map<IEnumerable<DispositivoMemoriaDTO>>(await _deviceInfo.GetMemorySlotsAsync()),
                 IdentificadorUnico = await _systemInfo.GetUniqueIdAsync(),
                 Mascara = await _systemInfo.GetNetworkMaskAsync(),
-                IsServidor = dispositivo.Papel == PapelDispositivo.SERVER,
+                IsServidor = dispositivo.Papel == PapelDispositivo.Servidor,
                 IsVM = await _systemInfo.IsVirtualMachineAsync(),
                 MobileStorageInternoUtilizado = storage.Used.FormattedByteToGB(),
                 TotalMaximoSlots = await _deviceInfo.GetTotalMemorySlotsAsync(),
-                TipoDispositivo = TipoDispositivo.DISPOSITIVO,
+                TipoDispositivo = TipoDispositivo.Desktop,
                 TipoAgentId = _systemInfo.GetAgentType(),
             };
 

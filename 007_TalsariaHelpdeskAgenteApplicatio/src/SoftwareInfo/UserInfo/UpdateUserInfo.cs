@@ -75,7 +75,7 @@ namespace Talsaria.Helpdesk.Agente.Application.SoftwareInfo.UserInfo
 
             await _configuracaoService.UpdateIdentifierAsync(response.retorno.identificador);
 
-            await UpdateDeviceRole(response.retorno.is_servidor ? PapelDispositivo.SERVIDOR : PapelDispositivo.CLIENTE);
+            await UpdateDeviceRole(response.retorno.is_servidor ? PapelDispositivo.Servidor : PapelDispositivo.Workstation);
         }
 
         #region private methods
@@ -99,9 +99,9 @@ namespace Talsaria.Helpdesk.Agente.Application.SoftwareInfo.UserInfo
                 // catch skips the state updates.
                 Dictionary<TipoBloqueioMidiaRemovivel, string> mensagens = new()
                 {
-                    { TipoBloqueioMidiaRemovivel.SemBloqueio, Resources.MSG_NO_MEDIA_BLOCKING },
-                    { TipoBloqueioMidiaRemovivel.BloqueadoEscrita, Resources.MSG_MEDIA_CHANGED_READONLY },
-                    { TipoBloqueioMidiaRemovivel.Bloqueado, Resources.MSG_MEDIA_BLOCKED_COMPLETELY },
+                    { TipoBloqueioMidiaRemovivel.Liberado, Resources.MSG_NO_MEDIA_BLOCKING },
+                    { TipoBloqueioMidiaRemovivel.BloqueioSomenteLeitura, Resources.MSG_MEDIA_CHANGED_READONLY },
+                    { TipoBloqueioMidiaRemovivel.BloqueioTotal, Resources.MSG_MEDIA_BLOCKED_COMPLETELY },
                 };
 
                 // The interface permissions change first; the stored state is only updated if that

@@ -91,7 +91,7 @@ public class MACApplicationDataTypeParser : IMACApplicationDataTypeParser
         List<MACApplicationDataType> result = new();
         // The process is started without LANG set, so the labels and dates come in the system
         // language and only English labels match the dictionary keys.
-        this._processHelper.LaunchProcess(fileName: "system_profiler", arguments: "SPApplicationsDataType", timeout: -1, out string stdOut, out _, out _);
+        this._processHelper.LaunchProcess(path: "system_profiler", args: "SPApplicationsDataType", timeout: -1, out string stdOut, out _, out _);
 
         // Skips the "Applications:" heading and the blank line after it.
         IEnumerable<string> outputLines = stdOut.Split('\n').Skip(count: TOTAL_HEADER_LINES);

@@ -68,7 +68,7 @@ public class MACInstallHistoryDataTypeParser : IMACInstallHistoryDataTypeParser
         // LANG=C asks for English labels and a stable date layout, which the prefixes and the
         // "dd/MM/yy, HH:mm" pattern rely on.
         Dictionary<string, string> values = new Dictionary<string, string>() { { "LANG", "C" } };
-        this._processHelper.LaunchProcess("system_profiler", "SPInstallHistoryDataType", -1, out string stdOut, out _, out _, values: values);
+        this._processHelper.LaunchProcess("system_profiler", "SPInstallHistoryDataType", -1, out string stdOut, out _, out _, environmentVariables: values);
 
         // Every line is trimmed, so any line ending in ':' counts as an entry name, including the
         // "InstallHistory:" heading if it were not skipped.

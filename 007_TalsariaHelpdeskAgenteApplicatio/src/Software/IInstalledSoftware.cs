@@ -1,0 +1,16 @@
+using Talsaria.Helpdesk.Agente.Domain.Model;
+using System.Threading.Tasks;
+
+namespace Talsaria.Helpdesk.Agente.Application.Software
+{
+    /// <summary>
+    /// Reads the software installed on the machine.
+    /// </summary>
+    public interface IInstalledSoftware
+    {
+        /// <summary>
+        /// The operating system, as a program: name, version and licence key.
+        /// </summary>
+        Task<ProgramaModel> GetOperatingSystemAsync();
+    }
+}

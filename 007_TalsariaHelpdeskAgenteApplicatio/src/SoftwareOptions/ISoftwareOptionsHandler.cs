@@ -1,0 +1,14 @@
+namespace Talsaria.Helpdesk.Agente.Application.SoftwareOptions
+{
+    /// <summary>
+    /// Handles the agent's command-line options before the service starts.
+    /// </summary>
+    public interface ISoftwareOptionsHandler
+    {
+        /// <summary>
+        /// 0 means carry on and start the service; any other value ends the program with it as the
+        /// exit code.
+        /// </summary>
+        Task<int> HandleOptionsAsync(string[] args);
+    }
+}
