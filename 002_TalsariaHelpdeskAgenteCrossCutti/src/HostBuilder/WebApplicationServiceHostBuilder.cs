@@ -10,7 +10,7 @@ using Talsaria.Helpdesk.Agente.CrossCutting.Configuration;
 namespace Talsaria.Helpdesk.Agente.CrossCutting.HostBuilder;
 
 [ExcludeFromCodeCoverage]
-public abstract class WebApplicationServiceHostBuilder : IOperatingSystemHostBuilder
+public abstract class WebApplicationServiceHostBuilder : IOperatingSystemHostBuilder, IServiceHostLogBuilder, IServiceHostBuilder
 {
     protected readonly WebApplicationBuilder _builder;
     protected readonly IHostConfiguration _hostConfiguration;

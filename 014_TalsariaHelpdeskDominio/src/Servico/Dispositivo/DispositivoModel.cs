@@ -25,7 +25,7 @@ namespace Talsaria.Helpdesk.Dominio.Servico.Dispositivo
         public bool utiliza_acesso_remoto { get; set; }
         public TipoBloqueioMidiaRemovivel tipo_bloqueio { get; set; }
         public PersonalizacaoModel personalizacao { get; set; }
-        public List<ConfiguracaoMonitoramento> configuracoes_monitoramento { get; set; }
+        public List<Model.ConfiguracaoMonitoramento> configuracoes_monitoramento { get; set; }
     }
     /// <summary>
     /// Customization reply; personalizacaoAgente carries the same model type as

@@ -1,14 +1,5 @@
-using Microsoft.AspNetCore.JsonPatch;
 using Microsoft.Win32;
-using Talsaria.Helpdesk.Infraestrutura.Config;
-using Talsaria.Helpdesk.Infraestrutura.HttpClient;
-using Talsaria.Helpdesk.Infraestrutura.Utilidades;
 using Talsaria.Helpdesk.Model;
-using Talsaria.Helpdesk.Model.IModel;
-using Talsaria.Helpdesk.Model.ModelDTO.DispositivoModel;
-using Talsaria.Helpdesk.Model.ModelDTO.FileModel;
-using Talsaria.Helpdesk.Model.ModelDTO.FilialModel;
-using Talsaria.Helpdesk.Model.ModelDTO.VersaoModel;
 using Newtonsoft.Json.Linq;
 using System.Net.NetworkInformation;
 
