@@ -155,7 +155,7 @@ public class PassoMonitoramento : BaseEntity<PassoMonitoramento>
   }
 
   /// <summary>
-  /// Mixes the base hash with every field compared in Equals, plus the navigation object itself.
+  /// Mixes the base hash with every field compared in Equals; the navigation counts by its id only.
   /// </summary>
   public override int GetHashCode()
   {
@@ -177,7 +177,6 @@ public class PassoMonitoramento : BaseEntity<PassoMonitoramento>
     hashCode.Add(Finalizado);
     hashCode.Add(EmailEnvio);
     hashCode.Add(ParametroMonitoramentoId);
-    hashCode.Add(ParametroMonitoramento);
 
     return hashCode.ToHashCode();
   }

@@ -28,7 +28,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Services
         }
 
         /// <inheritdoc/>
-        public async Task<int> AddAsync(TEntity entity)
+        public virtual async Task<int> AddAsync(TEntity entity)
         {
             Repository.Add(entity);
             return await Repository.SaveAsync();

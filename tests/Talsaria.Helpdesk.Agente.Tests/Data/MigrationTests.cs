@@ -36,7 +36,7 @@ public class MigrationTests
     /// Builds the context as CrossCutting's AddDbContext does: SQLite with enum check constraints
     /// and every mapping of the Data assembly.
     /// </summary>
-    private static TalsariaDbContext CreateContext(string connectionString)
+    internal static TalsariaDbContext CreateContext(string connectionString)
     {
         var configuration = new ConfigurationBuilder()
             .AddInMemoryCollection(new Dictionary<string, string> { ["ConnectionStrings:DefaultConnection"] = connectionString })

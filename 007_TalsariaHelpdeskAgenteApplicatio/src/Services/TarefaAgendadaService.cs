@@ -1,0 +1,20 @@
+using Talsaria.Helpdesk.Agente.Application.Services.Interfaces;
+using Talsaria.Helpdesk.Agente.Domain.Entities;
+using Talsaria.Helpdesk.Agente.Domain.Repository;
+
+namespace Talsaria.Helpdesk.Agente.Application.Services
+{
+    /// <summary>
+    /// Service for the TarefaAgendada entity.
+    /// </summary>
+    public class TarefaAgendadaService : GenericAddReadRemoveService<TarefaAgendada>, ITarefaAgendadaService
+    {
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        /// <param name="repository">Repository.</param>
+        public TarefaAgendadaService(ITarefaAgendadaRepository repository) : base(repository)
+        {
+        }
+    }
+}
