@@ -5,7 +5,7 @@ using Talsaria.Helpdesk.Agente.Application.Interfaces.Hardware;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo;
 using Microsoft.Extensions.Logging;
 using System;
-using Talsaria.Helpdesk.Agente.Linguagem.Resources;
+using Talsaria.Helpdesk.Agente.Linguagem;
 
 namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware
 {

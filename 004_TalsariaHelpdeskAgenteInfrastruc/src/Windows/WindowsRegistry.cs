@@ -270,6 +270,35 @@ public class WindowsRegistry : IWindowsRegistry
 
         return key!.GetValueKind(keyName)!;
     }
+    /// <summary>
+    /// The key's last write time, read with RegQueryInfoKey from the 32-bit or 64-bit view of the
+    /// hive. A key that cannot be opened or queried gives null.
+    /// </summary>
+    public DateTime? GetModifiedDate(bool is32Bit, RegistryHive registryHive, string path)
+    {
+        int access = STANDARD_RIGHTS_READ | KEY_QUERY_VALUE | (is32Bit ? KEY_WOW64_32KEY : KEY_WOW64_64KEY);
+        if (RegOpenKeyEx((UIntPtr)unchecked((uint)registryHive), path, 0, access, out UIntPtr hKey) != 0)
+        {
+            return null;
+        }
+
+        try
+        {
+            uint classLength = 0;
+            var lastWriteTime = new System.Runtime.InteropServices.ComTypes.FILETIME();
+            if (RegQueryInfoKey(hKey, out _, ref classLength, IntPtr.Zero, out _, out _, out _, out _, out _, out _, out _, ref lastWriteTime) != 0)
+            {
+                return null;
+            }
+
+            long fileTime = ((long)lastWriteTime.dwHighDateTime << 32) | (uint)lastWriteTime.dwLowDateTime;
+            return DateTime.FromFileTime(fileTime);
+        }
+        finally
+        {
+            RegCloseKey(hKey);
+        }
+    }
 
     #endregion
 }

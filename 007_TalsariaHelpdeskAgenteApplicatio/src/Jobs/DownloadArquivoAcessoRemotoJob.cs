@@ -112,7 +112,7 @@ public class DownloadArquivoAcessoRemotoJob : Job
                 throw new ArgumentException(null, nameof(name));
             }
 
-            await _deviceAPI.DownloadFileAsync(path_download_file, link);
+            await _deviceAPI.DownloadFileAsync(link, path_download_file);
             // The download is reported as finished only after the file has been saved.
             await _remoteAccessAPI.FinishAttachmentDownloadAsync(id);
         }

@@ -14,7 +14,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.Linux
     public class LspciSoundParser : ILspciSoundParser
     {
         private const string REGEX_VENDOR = ".*\\[([0-9a-f]{4}:[0-9a-f]{4})\\]";
-        private const string REGEX_AUDIO_DEVICE = ".* Audio Device \\[[0-9a-f]{4}\\]:(.*)";
+        private const string REGEX_AUDIO_DEVICE = ".* Audio device \\[[0-9a-f]{4}\\]: (.*)";
         private const string REGEX_MULTIMEDIA_AUDIO_CONTROLLER = ".* Multimedia audio controller \\[[0-9a-f]{4}\\]: (.*)";
 
         private readonly IProcessHelper _processHelper;

@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO.Abstractions;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Monitor = Talsaria.Helpdesk.Agente.Domain.Model.Linux.Monitor;
 
 namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.Linux
 {

@@ -44,7 +44,7 @@ public class LegacyLogsExecutionEntityConverterHandler : IEntityConverterHandler
 
             foreach (var item in lastLogs)
             {
-                await _logService.AddAsync(new Log(item.Mensagem));
+                await _logService.AddAsync(new Talsaria.Helpdesk.Agente.Domain.Entities.Log(item.Mensagem));
             }
         }
         catch (Exception ex)
