@@ -290,6 +290,19 @@ namespace Talsaria.Helpdesk.Agente.Interface
             this._txtAcompanhamento.Select();
         }
 
+        /// <summary>
+        /// Fills the header with the ticket the list handed over; nothing is fetched here.
+        /// </summary>
+        private void abasteceChamado()
+        {
+            this._codChamado.Text               = "#" + this.chamado.codigo;
+            this._lblNomeContato.Text           = this.chamado.nome_contato;
+            this._lblCategoriaPrimaria.Text     = this.chamado.categoria_primaria;
+            this._lblCategoriaSecundaria.Text   = this.chamado.categoria_secundaria;
+            this._lblStatus.Text                = TextoStatusChamado.Obter(this.chamado.status_id);
+            this._lblTecnico.Text               = this.chamado.tecnico;
+        }
+
         private void abasteceNomeContato()
         {
             // The name comes prefilled from configuration. If it is empty, saving is blocked until

@@ -216,6 +216,31 @@ namespace Talsaria.Helpdesk.Agente.Interface
             return chamados;
         }
 
+        /// <summary>
+        /// One grid row per ticket, in the order the API returned them; the ticket itself rides
+        /// along in the hidden "chamado" column.
+        /// </summary>
+        private List<ChamadoGrid> MontaListaGrid(List<Chamado> lista)
+        {
+            List<ChamadoGrid> chamados = new List<ChamadoGrid>();
+            foreach (Chamado chamado in lista)
+            {
+                chamados.Add(new ChamadoGrid
+                {
+                    id = chamado.id,
+                    ticket = chamado.codigo,
+                    categoria1 = chamado.categoria_primaria,
+                    categoria2 = chamado.categoria_secundaria,
+                    tecnico = chamado.tecnico,
+                    status = TextoStatusChamado.Obter(chamado.status_id),
+                    data = chamado.data_criacao,
+                    chamado = chamado
+                });
+            }
+
+            return chamados;
+        }
+
         private void carregaGrid(List<ChamadoGrid> list)
         {
             var bindingList = new BindingList<ChamadoGrid>(list);

@@ -64,6 +64,7 @@ public static class HelpdeskServerApp
         app.MapDeviceRoutes();
         app.MapConfigurationRoutes();
         app.MapRemoteAccessRoutes();
+        app.MapTicketRoutes();
         app.MapStoredRoutes();
         app.MapTestRoutes();
 

@@ -7,6 +7,7 @@ using Talsaria.Helpdesk.Model.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Dispositivo = Talsaria.Helpdesk.Infraestrutura.Sistema.Dispositivo;
 
 namespace Talsaria.Helpdesk.Agente.Service.Tarefas
 {

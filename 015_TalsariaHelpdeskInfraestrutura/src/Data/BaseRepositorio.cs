@@ -20,8 +20,12 @@ namespace Talsaria.Helpdesk.Infraestrutura.Data
     {
         public const string NOME_BANCO = "Talsaria.Helpdesk.Data.db";
         private const string NOME_MUTEX = "Global\\Talsaria.Helpdesk.Data";
+        private const string RECURSO_ESQUEMA = "Talsaria.Helpdesk.Infraestrutura.Data.Esquema.sql";
 
         private static readonly Mutex _mutex = new Mutex(false, NOME_MUTEX);
+
+        private static readonly object _travaEsquema = new object();
+        private static bool _esquemaCriado;
 
         [ThreadStatic]
         private static int _travamentos;
@@ -45,8 +49,29 @@ namespace Talsaria.Helpdesk.Infraestrutura.Data
                         DataSource = Path.Combine(Processo.DiretorioRaiz, NOME_BANCO)
                     }.ToString());
                     _conexao.Open();
+                    CriarEsquemaSeNecessario(_conexao);
                 }
                 return _conexao;
+            }
+        }
+
+        /// <summary>
+        /// Cria, uma vez por processo, as tabelas que nenhum repositório cria (Esquema.sql).
+        /// </summary>
+        private static void CriarEsquemaSeNecessario(SqliteConnection conexao)
+        {
+            lock (_travaEsquema)
+            {
+                if (_esquemaCriado)
+                    return;
+
+                using (var leitor = new StreamReader(typeof(BaseRepositorio).Assembly.GetManifestResourceStream(RECURSO_ESQUEMA)))
+                using (var comando = conexao.CreateCommand())
+                {
+                    comando.CommandText = leitor.ReadToEnd();
+                    comando.ExecuteNonQuery();
+                }
+                _esquemaCriado = true;
             }
         }
 

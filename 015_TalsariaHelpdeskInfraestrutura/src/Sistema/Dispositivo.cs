@@ -148,12 +148,19 @@ namespace Talsaria.Helpdesk.Infraestrutura.Sistema
         {
             double result = 0;
 
-            using (ManagementObjectCollection managementObjects = WMI.BuscarItens("SELECT * FROM Win32_PhysicalMemory", "root\\CIMV2"))
+            try
             {
-                foreach (ManagementObject managementObject in managementObjects.OfType<ManagementObject>())
+                using (ManagementObjectCollection managementObjects = WMI.BuscarItens("SELECT * FROM Win32_PhysicalMemory", "root\\CIMV2"))
                 {
-                    result += Convert.ToDouble(managementObject.GetPropertyValue("Capacity").ToString());
+                    foreach (ManagementObject managementObject in managementObjects.OfType<ManagementObject>())
+                    {
+                        result += Convert.ToDouble(managementObject.GetPropertyValue("Capacity").ToString());
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                _log.Error(ex);
             }
             // Capacity is in bytes, so dividing by 1024³ gives GB, and Truncate drops the
             // fraction. For example, 2 × 4294967296 bytes gives 8.

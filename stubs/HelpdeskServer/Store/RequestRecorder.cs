@@ -14,10 +14,13 @@ public static class RequestRecorder
         }
 
         string text;
-        using (var reader = new StreamReader(context.Request.Body))
+        // Kept readable, so a route can still read a multipart form.
+        context.Request.EnableBuffering();
+        using (var reader = new StreamReader(context.Request.Body, leaveOpen: true))
         {
             text = await reader.ReadToEndAsync();
         }
+        context.Request.Body.Position = 0;
         var body = J.Parse(text);
         var token = context.Request.Headers["Token"].ToString();
         var state = context.RequestServices.GetRequiredService<ServerState>();

@@ -1,5 +1,5 @@
 // Stand-in of the helpdesk server: its data, loaded from the seed file and changed by what the
-// agents send (new devices, programs, finished scans, remote sessions).
+// agents send (new devices, programs, finished scans, remote sessions, tickets).
 using System.Text.Json.Nodes;
 
 namespace HelpdeskServer.Store;
@@ -16,6 +16,9 @@ public class ServerState
     public List<JsonObject> Escaneamentos { get; }
     public List<JsonObject> SessoesRemotas { get; }
     public List<JsonObject> Atualizacoes { get; }
+    public List<JsonObject> Categorias { get; }
+    public List<JsonObject> PerfisMaquina { get; }
+    public List<JsonObject> Chamados { get; }
 
     public ServerState(string seedPath, string filesPath)
     {
@@ -28,6 +31,9 @@ public class ServerState
         Escaneamentos = Items(seed, "escaneamentos");
         SessoesRemotas = Items(seed, "sessoes_remotas");
         Atualizacoes = Items(seed, "atualizacoes");
+        Categorias = Items(seed, "categorias");
+        PerfisMaquina = Items(seed, "perfis_maquina");
+        Chamados = Items(seed, "chamados");
     }
 
     private static List<JsonObject> Items(JsonObject seed, string name) =>
