@@ -89,7 +89,7 @@ namespace Talsaria.Helpdesk.Agente.Interface
 
                 // In this mode the list holds unrated tickets; a double click opens the rating
                 // dialog and then reloads from page 1 instead of raising selecionouChamado.
-                if (statusChamado == FiltroChamado.VISUALIZAR_TODOS)
+                if (statusChamado == FiltroChamado.NaoAvaliados)
                 {
                     var janelaAvaliacao = new frAvaliar(chamado);
 
@@ -199,7 +199,7 @@ namespace Talsaria.Helpdesk.Agente.Interface
 
             ListaChamado chamados = new ListaChamado();
 
-            if (statusChamado == FiltroChamado.VISUALIZAR_TODOS)
+            if (statusChamado == FiltroChamado.NaoAvaliados)
             {
                 chamados = new ChamadoApi().ListarNaoAvaliados(true, "id", true, total_registros, pagina);
             }

@@ -12,7 +12,6 @@ namespace Talsaria.Helpdesk.Model
         Agendado = 3,
         Finalizado = 4,
         MeusChamados = 5,
-        NaoAvaliados = 6,
-        VISUALIZAR_TODOS = 7
+        NaoAvaliados = 6
     }
 }

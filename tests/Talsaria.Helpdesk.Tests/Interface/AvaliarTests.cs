@@ -12,7 +12,7 @@ namespace Talsaria.Helpdesk.Tests.Interface
         [Fact]
         public void AvaliaUmChamadoDaListaDosNaoAvaliados()
         {
-            var lista = new listagemChamados { statusChamado = FiltroChamado.VISUALIZAR_TODOS };
+            var lista = new listagemChamados { statusChamado = FiltroChamado.NaoAvaliados };
             Chamado chamado;
             using (Tela.Mostrar(lista))
             {
