@@ -328,9 +328,27 @@ namespace Talsaria.Helpdesk.Agente.Linguagem {
             }
         }
         
+        public static string MSG_DEFAULT_BROWSER_CHANGED {
+            get {
+                return ResourceManager.GetString("MSG_DEFAULT_BROWSER_CHANGED", resourceCulture);
+            }
+        }
+        
         public static string MSG_DEFAULT_BROWSER_NOT_FOUND {
             get {
                 return ResourceManager.GetString("MSG_DEFAULT_BROWSER_NOT_FOUND", resourceCulture);
+            }
+        }
+        
+        public static string MSG_DEFAULT_BROWSER_TASK_FINISHED {
+            get {
+                return ResourceManager.GetString("MSG_DEFAULT_BROWSER_TASK_FINISHED", resourceCulture);
+            }
+        }
+        
+        public static string MSG_DEFAULT_BROWSER_TASK_STARTED {
+            get {
+                return ResourceManager.GetString("MSG_DEFAULT_BROWSER_TASK_STARTED", resourceCulture);
             }
         }
         
@@ -871,6 +889,12 @@ namespace Talsaria.Helpdesk.Agente.Linguagem {
         public static string MSG_FAILED_INFORM_FINISHED_COMMAND {
             get {
                 return ResourceManager.GetString("MSG_FAILED_INFORM_FINISHED_COMMAND", resourceCulture);
+            }
+        }
+        
+        public static string MSG_FAILED_LAUNCH_INTERFACE {
+            get {
+                return ResourceManager.GetString("MSG_FAILED_LAUNCH_INTERFACE", resourceCulture);
             }
         }
         
@@ -1474,6 +1498,18 @@ namespace Talsaria.Helpdesk.Agente.Linguagem {
             }
         }
         
+        public static string MSG_INTERFACE_LAUNCHER_TASK_FINISHED {
+            get {
+                return ResourceManager.GetString("MSG_INTERFACE_LAUNCHER_TASK_FINISHED", resourceCulture);
+            }
+        }
+        
+        public static string MSG_INTERFACE_LAUNCHER_TASK_STARTED {
+            get {
+                return ResourceManager.GetString("MSG_INTERFACE_LAUNCHER_TASK_STARTED", resourceCulture);
+            }
+        }
+        
         public static string MSG_INTERNET_CONNECTION_STATE {
             get {
                 return ResourceManager.GetString("MSG_INTERNET_CONNECTION_STATE", resourceCulture);
@@ -1555,6 +1591,12 @@ namespace Talsaria.Helpdesk.Agente.Linguagem {
         public static string MSG_LAUNCHING_BROWSER_ERROR {
             get {
                 return ResourceManager.GetString("MSG_LAUNCHING_BROWSER_ERROR", resourceCulture);
+            }
+        }
+        
+        public static string MSG_LAUNCHING_INTERFACE {
+            get {
+                return ResourceManager.GetString("MSG_LAUNCHING_INTERFACE", resourceCulture);
             }
         }
         

@@ -67,5 +67,9 @@ namespace Talsaria.Helpdesk.Agente.Application.Services
         /// <inheritdoc/>
         public async Task<int> UpdateLastEventVerificationAsync(DateTime date)
         => await ChangeConfiguration(("UltimaVerificaoEventos", date));
+
+        /// <inheritdoc/>
+        public async Task<int> UpdateBrowserAsync(string browser)
+        => await ChangeConfiguration(("Browser", browser));
     }
 }

@@ -7,7 +7,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Services
     /// <summary>
     /// Service for the Log entity.
     /// </summary>
-    public class LogService : GenericAddService<Log>, ILogService
+    public class LogService : GenericAddReadRemoveService<Log>, ILogService
     {
         /// <summary>
         /// Constructor.

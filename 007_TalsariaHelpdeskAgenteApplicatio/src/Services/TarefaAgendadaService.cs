@@ -16,5 +16,12 @@ namespace Talsaria.Helpdesk.Agente.Application.Services
         public TarefaAgendadaService(ITarefaAgendadaRepository repository) : base(repository)
         {
         }
+
+        /// <inheritdoc/>
+        public async Task<int> UpdateAsync(TarefaAgendada tarefa)
+        {
+            Repository.Update(tarefa);
+            return await Repository.SaveAsync();
+        }
     }
 }

@@ -12,5 +12,10 @@ namespace Talsaria.Helpdesk.Agente.Application.Software
         /// The operating system, as a program: name, version and licence key.
         /// </summary>
         Task<ProgramaModel> GetOperatingSystemAsync();
+
+        /// <summary>
+        /// The programs installed on the machine.
+        /// </summary>
+        Task<IEnumerable<ProgramaModel>> GetInstalledSoftwaresAsync();
     }
 }

@@ -27,5 +27,6 @@ namespace Talsaria.Helpdesk.Agente.Application.Services.Interfaces
         Task<int> UpdateVncStatusAsync(bool installed);
         Task<int> UpdateGetscreenStatusAsync(bool installed);
         Task<int> UpdateLastEventVerificationAsync(DateTime date);
+        Task<int> UpdateBrowserAsync(string browser);
     }
 }

@@ -5,7 +5,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Services.Interfaces
     /// <summary>
     /// Service for the Log entity.
     /// </summary>
-    public interface ILogService : IGenericAddService<Log>
+    public interface ILogService : IGenericAddReadRemoveService<Log>
     {
     }
 }

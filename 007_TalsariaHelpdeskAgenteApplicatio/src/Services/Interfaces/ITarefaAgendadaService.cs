@@ -7,5 +7,9 @@ namespace Talsaria.Helpdesk.Agente.Application.Services.Interfaces
     /// </summary>
     public interface ITarefaAgendadaService : IGenericAddReadRemoveService<TarefaAgendada>
     {
+        /// <summary>
+        /// Saves the task over the stored one with its Id, days included.
+        /// </summary>
+        Task<int> UpdateAsync(TarefaAgendada tarefa);
     }
 }
