@@ -205,7 +205,7 @@ namespace Talsaria.Helpdesk.Agente.CrossCutting.OSInfo
                 services.AddSingleton<ILspciVideoParser, LspciVideoParser>();
                 services.AddSingleton<IGlxInfoParser, GlxInfoParser>();
                 services.AddSingleton<IXRandrParser, XRandrParser>();
-                services.AddSingleton<IVideoCardInformationCollector, LinuxVideoCardInformationCollector>();
+                services.AddSingleton<IVideoCardInformationCollector, LinuxVideoCardPipeInformationCollector>();
                 services.AddSingleton<IAgentUninstaller, LinuxAgentUninstaller>();
             }
             else if (RuntimeInformation.IsOSPlatform(OSPlatform.OSX))

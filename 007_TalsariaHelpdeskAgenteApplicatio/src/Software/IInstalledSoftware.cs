@@ -1,4 +1,5 @@
 using Talsaria.Helpdesk.Agente.Domain.Model;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace Talsaria.Helpdesk.Agente.Application.Software
