@@ -13,6 +13,9 @@ export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 dotnet build Talsaria.Helpdesk.sln -nologo -v q || exit 1
 
+# The winget stand-in answers for the winget command, its installs kept in a fresh state folder.
+export PATH="$PWD/stubs/winget:$PATH" WINGET_STUB_STATE="$(mktemp -d)"
+
 passed=0; failed=0; status=0
 log=$(mktemp)
 dotnet test tests/Talsaria.Helpdesk.Agente.Tests --no-build -nologo 2>&1 | tee "$log"
@@ -32,6 +35,6 @@ if [ -d "$legacy" ]; then
   p=$(( ${t:-0} - ${f:-0} - ${e:-0} - ${s:-0} )); f=$(( ${f:-0} + ${e:-0} ))
   passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
 fi
-rm -f "$log"
+rm -f "$log"; rm -rf "$WINGET_STUB_STATE"
 echo "tests: $passed passed, $failed failed"
 exit $status
