@@ -65,6 +65,7 @@ public static class HelpdeskServerApp
         app.MapConfigurationRoutes();
         app.MapRemoteAccessRoutes();
         app.MapTicketRoutes();
+        app.MapWindowsServiceRoutes();
         app.MapStoredRoutes();
         app.MapTestRoutes();
 

@@ -24,7 +24,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Services
         }
 
         /// <inheritdoc/>
-        public async Task<T> GetAsync(bool trackChanges = false)
+        public virtual async Task<T> GetAsync(bool trackChanges = false)
         => (await Repository.GetAllAsync(false)).FirstOrDefault();
     }
 }

@@ -22,6 +22,13 @@ namespace Talsaria.Helpdesk.Agente.Application.Services
         }
 
         /// <summary>
+        /// The single row; while the table is still empty, a blank one (not saved), so that a first
+        /// start reads the default values instead of nothing.
+        /// </summary>
+        public override async Task<T> GetAsync(bool trackChanges = false)
+        => await base.GetAsync(trackChanges) ?? new T();
+
+        /// <summary>
         /// Sets each named property of the stored row to its value and saves the row.
         /// </summary>
         /// <param name="changes">Property name and new value.</param>

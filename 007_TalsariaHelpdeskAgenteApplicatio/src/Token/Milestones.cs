@@ -1,7 +1,8 @@
 namespace Talsaria.Helpdesk.Agente.Application.Token
 {
     /// <summary>
-    /// Results of installing the token from the command line, returned as the process exit code.
+    /// Results of installing the token from the command line. SUCCESS lets the agent run on with the
+    /// new token; any other result ends it, as the process exit code.
     /// </summary>
     public enum Milestones
     {

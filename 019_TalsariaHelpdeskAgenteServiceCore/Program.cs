@@ -1,0 +1,141 @@
+using System.Runtime.InteropServices;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Serilog;
+using Talsaria.Helpdesk.Agente.Application.Extensions;
+using Talsaria.Helpdesk.Agente.Application.Installation;
+using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo.Inventory;
+using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo.UserInfo;
+using Talsaria.Helpdesk.Agente.Application.Profiles;
+using Talsaria.Helpdesk.Agente.Application.Services.Interfaces;
+using Talsaria.Helpdesk.Agente.Application.SoftwareOptions;
+using Talsaria.Helpdesk.Agente.Application.Token;
+using Talsaria.Helpdesk.Agente.CrossCutting.Configuration;
+using Talsaria.Helpdesk.Agente.CrossCutting.Data;
+using Talsaria.Helpdesk.Agente.CrossCutting.Helpers;
+using Talsaria.Helpdesk.Agente.CrossCutting.HostBuilder;
+using Talsaria.Helpdesk.Agente.CrossCutting.Http;
+using Talsaria.Helpdesk.Agente.CrossCutting.Images;
+using Talsaria.Helpdesk.Agente.CrossCutting.Installation;
+using Talsaria.Helpdesk.Agente.CrossCutting.Program;
+using Talsaria.Helpdesk.Agente.CrossCutting.SoftwareOptions;
+using Talsaria.Helpdesk.Agente.CrossCutting.Time;
+using Talsaria.Helpdesk.Agente.CrossCutting.Token;
+using Talsaria.Helpdesk.Agente.CrossCutting.UserInfo;
+using Talsaria.Helpdesk.Agente.CrossCutting.WebSite;
+using Talsaria.Helpdesk.Agente.Data.Context;
+using Talsaria.Helpdesk.Agente.Data.Utils;
+
+namespace Talsaria.Helpdesk.Agente.ServiceCore;
+
+/// <summary>
+/// The agent's service: it reads appsettings.json and keeps its SQLite file in the working
+/// directory.
+/// </summary>
+public partial class Program
+{
+    public static async Task<int> Main(string[] args)
+    {
+        var environment = Environment.GetEnvironmentVariable("DOTNET_ENVIRONMENT") ?? Environments.Production;
+        IHostConfiguration hostConfiguration = new SerilogHostConfiguration(new ConfigurationBuilder());
+        var configuration = hostConfiguration.GetConfiguration(environment);
+
+        // The web stack runs on Windows and macOS only (WebApplicationExtensions).
+        var builder = RuntimeInformation.IsOSPlatform(OSPlatform.Windows) || RuntimeInformation.IsOSPlatform(OSPlatform.OSX)
+            ? SerilogWebApplicationServiceHostBuilder.CreateHostBuilder(hostConfiguration, environment, args)
+            : SerilogServiceHostBuilder.CreateHostBuilder(hostConfiguration, environment, "", args);
+
+        try
+        {
+            using var host = new EntryPoint(builder)
+                .BuildHost(services => AddServices(services, configuration))
+                .ConfigureWebExtensions();
+
+            return await RunAsync(host, args);
+        }
+        finally
+        {
+            // The hosts leave the global logger open (UseSerilog without dispose).
+            await Log.CloseAndFlushAsync();
+        }
+    }
+
+    /// <summary>
+    /// The 002 registrations. The OS, hardware, machine state, system service, network, job and
+    /// WebSocket ones (AddOsInfo, AddHardwareInfo, AddMachineStateVerifier,
+    /// AddSystemServiceDependencies, AddNetworkDependencies, AddTeamViewerInfo, …) join here with
+    /// their steps; until then ISystemInfo, IDeviceInfo, ICurrentProcess, IFileSystem,
+    /// IInterfaceBlockerAdapter, ILinuxServiceManager and the inventory collectors are not
+    /// registered.
+    /// </summary>
+    public static void AddServices(IServiceCollection services, IConfiguration configuration)
+    {
+        services.AddDbContext(configuration)
+            .AddDbServices()
+            .AddHttpClient(configuration)
+            .AddDeviceAPIFactory()
+            .AddSoftwareOptionsHandler()
+            .AddTokenWaiter()
+            .AddTimeProvider()
+            .AddIconConverter()
+            .AddSoftwareInfo()
+            .AddBrowserLauncher()
+            .AddWebHostDependencies()
+            .AddInstallationChecker()
+            .AddAutoMapper(typeof(InformacoesDispositivoProfile).Assembly);
+    }
+
+    /// <summary>
+    /// Migrates the database, checks the former installation and handles the command line, then
+    /// runs the host until it is stopped. The result is the exit code: 0 after a normal stop, else
+    /// what the command line ended with.
+    /// </summary>
+    public static async Task<int> RunAsync(IHost host, string[] args)
+    {
+        var services = host.Services;
+
+        using (var scope = services.CreateScope())
+            await scope.ServiceProvider.GetRequiredService<TalsariaDbContext>().Database.MigrateAsync();
+        services.GetRequiredService<IMigrationStatus>().IsMigrating = false;
+
+        DBLoggerExtensions.ScopeFactory = services.GetRequiredService<IServiceScopeFactory>();
+
+        // On Windows this takes over the former agent's data and removes it; elsewhere it does nothing.
+        await services.GetRequiredService<IInstallationChecker>().CheckPreInstallDependenciesAsync();
+
+        var exitCode = await services.GetRequiredService<ISoftwareOptionsHandler>().HandleOptionsAsync(args);
+
+        // On Linux a token just installed with -t gives Milestones.SUCCESS, and the agent runs on.
+        if (exitCode != 0 && exitCode != (int)Milestones.SUCCESS)
+            return exitCode;
+
+        await host.StartAsync();
+        var stopping = services.GetRequiredService<IHostApplicationLifetime>().ApplicationStopping;
+
+        // Where the token is handed over later (Windows registry, macOS), the agent waits for it.
+        var tokenWaiter = services.GetRequiredService<ITokenWaiter>();
+        if (await tokenWaiter.ShouldWaitTokenAsync())
+        {
+            var installation = await tokenWaiter.WaitTokenAsync(stopping);
+            var configuracaoService = services.GetRequiredService<IConfiguracaoService>();
+            await configuracaoService.UpdateTokenAsync(installation.Token);
+            await configuracaoService.UpdateIdentifierAsync(installation.Identifier);
+        }
+
+        // The device profile (identifier, client, language), the personalization, the monitoring
+        // settings and the inventory, once at start.
+        await services.GetRequiredService<IUpdateUserInfo>().UpdateRegistrationAsync();
+        await services.GetRequiredService<IUpdatePersonalizationInfo>().UpdatePersonalizationAsync();
+        await services.GetRequiredService<IUpdateMonitoringConfigurationInfo>().UpdateConfigurationsAsync();
+        await services.GetRequiredService<IInventoryUpdater>().UpdateInventoryAsync();
+
+        // Jobs (IJobManager) and the WebSocket loop start here (later steps); the jobs stop when
+        // the host stops.
+
+        await host.WaitForShutdownAsync();
+
+        return 0;
+    }
+}
