@@ -42,9 +42,9 @@ namespace Talsaria.Helpdesk.Agente.CrossCutting.WebSocket
             );
 
             // The client is built by the factory rather than by constructor injection, so the
-            // OS-specific choice lives in CreateOSWebSocket. Being transient, each resolve creates
-            // a new client.
-            services.AddTransient<IEventWebSocketClient>(
+            // OS-specific choice lives in CreateOSWebSocket. Being a singleton, the loop that
+            // connects it and the handlers that watch it (TimeWebSocketHandler) share one client.
+            services.AddSingleton<IEventWebSocketClient>(
                 s => s.GetRequiredService<IWebSocketFactory>().CreateOSWebSocket()
             );
 

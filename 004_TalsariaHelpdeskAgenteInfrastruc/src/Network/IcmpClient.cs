@@ -19,7 +19,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Network
             PingOptions options = new(ttl, true);
             System.Net.NetworkInformation.PingReply reply = pingSender.Send(ip, timeout, buffer, options);
 
-            return new PingReply(reply.Status, reply.Options.Ttl);
+            return new PingReply(reply.Status, reply.Options?.Ttl ?? 0);
         }
     }
 }

@@ -1,0 +1,40 @@
+using Microsoft.Extensions.Logging;
+using Talsaria.Helpdesk.Agente.Application.API.Factories;
+using Talsaria.Helpdesk.Agente.Application.Interfaces.Winget;
+using Talsaria.Helpdesk.Agente.Linguagem;
+using System;
+using System.Threading.Tasks;
+
+namespace Talsaria.Helpdesk.Agente.Application.SilentInstall.Winget
+{
+    /// <summary>
+    /// Installs the package with winget and reports winget's exit code and output to the server.
+    /// </summary>
+    public class WingetInstallEventProcessor : ISilentInstallEventProcessor
+    {
+        private readonly IWingetOperations _wingetOperations;
+        private readonly IDeviceAPIFactory _deviceAPIFactory;
+        private readonly ILogger<WingetInstallEventProcessor> _logger;
+
+        public WingetInstallEventProcessor(IWingetOperations wingetOperations, IDeviceAPIFactory deviceAPIFactory, ILogger<WingetInstallEventProcessor> logger)
+        {
+            ArgumentNullException.ThrowIfNull(wingetOperations);
+            ArgumentNullException.ThrowIfNull(deviceAPIFactory);
+            ArgumentNullException.ThrowIfNull(logger);
+
+            _wingetOperations = wingetOperations;
+            _deviceAPIFactory = deviceAPIFactory;
+            _logger = logger;
+        }
+
+        public async Task ProcessAsync(SilentInstallEvent silentInstallEvent)
+        {
+            _logger.LogInformation(Resources.MSG_PROCESS_INSTALL_PACKAGE, silentInstallEvent.WingetId);
+
+            var (exitCode, output) = await _wingetOperations.InstallSoftwareByIdAsync(silentInstallEvent.WingetId);
+            _logger.LogInformation(Resources.MSG_SILENT_INSTALL_RESULT, silentInstallEvent.WingetId, exitCode);
+
+            await _deviceAPIFactory.GetDeviceAPI().InformSilentInstallResultAsync(silentInstallEvent.WingetId, output, exitCode);
+        }
+    }
+}
