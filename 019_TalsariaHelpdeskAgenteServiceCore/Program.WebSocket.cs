@@ -6,6 +6,8 @@ using Talsaria.Helpdesk.Agente.Application.DTOs;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.WebSocket;
 using Talsaria.Helpdesk.Agente.Linguagem;
 
+namespace Talsaria.Helpdesk.Agente.ServiceCore;
+
 /// <summary>
 /// The agent's event socket: it connects to the address the resolver gives, hands every event the
 /// server sends to the processor, and connects again whenever the connection drops, until the

@@ -6,6 +6,8 @@ using Microsoft.Extensions.Hosting;
 using Serilog;
 using Talsaria.Helpdesk.Agente.Application.Extensions;
 using Talsaria.Helpdesk.Agente.Application.Installation;
+using Talsaria.Helpdesk.Agente.Application.Interfaces.Job;
+using Talsaria.Helpdesk.Agente.Application.Jobs;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo.Inventory;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo.UserInfo;
 using Talsaria.Helpdesk.Agente.Application.Profiles;
@@ -17,14 +19,23 @@ using Talsaria.Helpdesk.Agente.CrossCutting.Data;
 using Talsaria.Helpdesk.Agente.CrossCutting.Helpers;
 using Talsaria.Helpdesk.Agente.CrossCutting.HostBuilder;
 using Talsaria.Helpdesk.Agente.CrossCutting.Http;
+using Talsaria.Helpdesk.Agente.CrossCutting.Gatilho;
 using Talsaria.Helpdesk.Agente.CrossCutting.Images;
 using Talsaria.Helpdesk.Agente.CrossCutting.Installation;
+using Talsaria.Helpdesk.Agente.CrossCutting.Jobs;
+using Talsaria.Helpdesk.Agente.CrossCutting.Network;
+using Talsaria.Helpdesk.Agente.CrossCutting.OSInfo;
 using Talsaria.Helpdesk.Agente.CrossCutting.Program;
+using Talsaria.Helpdesk.Agente.CrossCutting.RemoteAccess;
+using Talsaria.Helpdesk.Agente.CrossCutting.Services;
+using Talsaria.Helpdesk.Agente.CrossCutting.SilentInstall;
 using Talsaria.Helpdesk.Agente.CrossCutting.SoftwareOptions;
+using Talsaria.Helpdesk.Agente.CrossCutting.TeamViewer;
 using Talsaria.Helpdesk.Agente.CrossCutting.Time;
 using Talsaria.Helpdesk.Agente.CrossCutting.Token;
 using Talsaria.Helpdesk.Agente.CrossCutting.UserInfo;
 using Talsaria.Helpdesk.Agente.CrossCutting.WebSite;
+using Talsaria.Helpdesk.Agente.CrossCutting.WebSocket;
 using Talsaria.Helpdesk.Agente.Data.Context;
 using Talsaria.Helpdesk.Agente.Data.Utils;
 
@@ -63,12 +74,7 @@ public partial class Program
     }
 
     /// <summary>
-    /// The 002 registrations. The OS, hardware, machine state, system service, network, job and
-    /// WebSocket ones (AddOsInfo, AddHardwareInfo, AddMachineStateVerifier,
-    /// AddSystemServiceDependencies, AddNetworkDependencies, AddTeamViewerInfo, …) join here with
-    /// their steps; until then ISystemInfo, IDeviceInfo, ICurrentProcess, IFileSystem,
-    /// IInterfaceBlockerAdapter, ILinuxServiceManager and the inventory collectors are not
-    /// registered.
+    /// The 002 registrations.
     /// </summary>
     public static void AddServices(IServiceCollection services, IConfiguration configuration)
     {
@@ -84,6 +90,18 @@ public partial class Program
             .AddBrowserLauncher()
             .AddWebHostDependencies()
             .AddInstallationChecker()
+            .AddOsInfo()
+            .AddSystemServiceDependencies()
+            .AddNetworkDependencies()
+            .AddNetworkTest(configuration)
+            .AddTeamViewerInfo()
+            .AddRemoteAccess()
+            .AddSilentInstall()
+            .AddGatilhoHandlers()
+            .AddWebSocket(configuration)
+            .AddWebSocketHandlers()
+            .AddJobsFacades()
+            .AddJobsFromAssembly(typeof(Job).Assembly)
             .AddAutoMapper(typeof(InformacoesDispositivoProfile).Assembly);
     }
 
@@ -131,10 +149,17 @@ public partial class Program
         await services.GetRequiredService<IUpdateMonitoringConfigurationInfo>().UpdateConfigurationsAsync();
         await services.GetRequiredService<IInventoryUpdater>().UpdateInventoryAsync();
 
-        // Jobs (IJobManager) and the WebSocket loop start here (later steps); the jobs stop when
-        // the host stops.
+        var jobManager = services.GetRequiredService<IJobManager>();
+        jobManager.AddJobsFromServiceProvider(services);
+        _ = jobManager.StartJobsAsync(stopping);
+        host.StartProcessSilentInstallMessages();
+        var webSocketLoop = RunWebSocketLoopAsync(services, stopping);
 
         await host.WaitForShutdownAsync();
+
+        await jobManager.StopAllJobsAsync();
+        host.StopProcessSilentInstallMessages();
+        await webSocketLoop;
 
         return 0;
     }

@@ -186,7 +186,7 @@ public class AgentWebSocketFixture : IAsyncLifetime
 
         await Services.GetRequiredService<IConfiguracaoService>().UpdateTokenAsync(DeviceToken);
         Services.GetRequiredService<ISilentInstallManager>().StartProcessEvents();
-        _loop = Program.RunWebSocketLoopAsync(Services, _stop.Token);
+        _loop = ServiceCore.Program.RunWebSocketLoopAsync(Services, _stop.Token);
 
         await WaitUntilAsync(async () => (await SocketsAsync()).Count > 0);
     }
