@@ -16,15 +16,20 @@ using Talsaria.Helpdesk.Agente.Application.SoftwareOptions;
 using Talsaria.Helpdesk.Agente.Application.Token;
 using Talsaria.Helpdesk.Agente.CrossCutting.Configuration;
 using Talsaria.Helpdesk.Agente.CrossCutting.Data;
+using Talsaria.Helpdesk.Agente.CrossCutting.EventViewer;
 using Talsaria.Helpdesk.Agente.CrossCutting.Helpers;
 using Talsaria.Helpdesk.Agente.CrossCutting.HostBuilder;
 using Talsaria.Helpdesk.Agente.CrossCutting.Http;
 using Talsaria.Helpdesk.Agente.CrossCutting.Gatilho;
+using Talsaria.Helpdesk.Agente.CrossCutting.Hardware;
+using Talsaria.Helpdesk.Agente.CrossCutting.HardwareMonitoring;
 using Talsaria.Helpdesk.Agente.CrossCutting.Images;
 using Talsaria.Helpdesk.Agente.CrossCutting.Installation;
 using Talsaria.Helpdesk.Agente.CrossCutting.Jobs;
+using Talsaria.Helpdesk.Agente.CrossCutting.MachineState;
 using Talsaria.Helpdesk.Agente.CrossCutting.Network;
 using Talsaria.Helpdesk.Agente.CrossCutting.OSInfo;
+using Talsaria.Helpdesk.Agente.CrossCutting.Powershell;
 using Talsaria.Helpdesk.Agente.CrossCutting.Program;
 using Talsaria.Helpdesk.Agente.CrossCutting.RemoteAccess;
 using Talsaria.Helpdesk.Agente.CrossCutting.Services;
@@ -91,6 +96,11 @@ public partial class Program
             .AddWebHostDependencies()
             .AddInstallationChecker()
             .AddOsInfo()
+            .AddHardwareInfo()
+            .AddHardwareMonitoring()
+            .AddEventViewer()
+            .AddMachineStateVerifier()
+            .AddPowershell()
             .AddSystemServiceDependencies()
             .AddNetworkDependencies()
             .AddNetworkTest(configuration)

@@ -87,8 +87,9 @@ public class LinuxDeviceInfo : DeviceInfo
     public override ValueTask<double> GetCpuUsagePercentAsync()
     {
         // Averages the per-core figures, not the aggregate "cpu" line. This call blocks about 500
-        // ms. If no core lines were read, the list is empty and Average throws.
-        return ValueTask.FromResult(GetCpu().CpuCoreList.Average(x => Convert.ToDouble(x.PercentProcessorTime)));
+        // ms. Without per-core entries (no "siblings" line, as on ARM) the aggregate line is used.
+        var cpu = GetCpu();
+        return ValueTask.FromResult(cpu.CpuCoreList.Count > 0 ? cpu.CpuCoreList.Average(x => Convert.ToDouble(x.PercentProcessorTime)) : cpu.PercentProcessorTime);
     }
 
     public override ValueTask<uint> GetCpuCoresAsync()

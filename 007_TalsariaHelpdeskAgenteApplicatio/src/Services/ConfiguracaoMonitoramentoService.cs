@@ -8,7 +8,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Services
     /// <summary>
     /// Service for the ConfiguracaoMonitoramento entity, one row per monitoring type.
     /// </summary>
-    public class ConfiguracaoMonitoramentoService : AddOrUpdateAsyncService<ConfiguracaoMonitoramento>, IConfiguracaoMonitoramentoService
+    public class ConfiguracaoMonitoramentoService : GetAllAddOrUpdateService<ConfiguracaoMonitoramento>, IConfiguracaoMonitoramentoService
     {
         /// <summary>
         /// Constructor.

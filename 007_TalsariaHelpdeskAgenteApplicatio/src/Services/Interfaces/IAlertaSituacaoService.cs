@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Talsaria.Helpdesk.Agente.Domain.Entities;
+using Talsaria.Helpdesk.Agente.Domain.Enums;
 
 namespace Talsaria.Helpdesk.Agente.Application.Services.Interfaces
 {
@@ -12,5 +13,10 @@ namespace Talsaria.Helpdesk.Agente.Application.Services.Interfaces
         /// Removes every stored alert state; returns the number of rows removed.
         /// </summary>
         Task<int> TruncateDataAsync();
+
+        /// <summary>
+        /// Latest state stored for the alert type and tag, or null when none was stored.
+        /// </summary>
+        Task<AlertaSituacao> GetLastAsync(TipoAlerta type, string tag = null);
     }
 }

@@ -5,7 +5,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Services.Interfaces
     /// <summary>
     /// Service for the ConfiguracaoMonitoramento entity.
     /// </summary>
-    public interface IConfiguracaoMonitoramentoService : IAddOrUpdateAsyncService<ConfiguracaoMonitoramento>
+    public interface IConfiguracaoMonitoramentoService : IGetAllAddOrUpdateService<ConfiguracaoMonitoramento>
     {
     }
 }
