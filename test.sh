@@ -3,18 +3,23 @@
 set -uo pipefail
 cd "$(dirname "$0")"
 
-# What a clean machine lacks: Mono (with libgdiplus) runs the net48 code, Xvfb its screens.
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! ldconfig -p | grep -q libgdiplus; then
+# What a clean machine lacks: Mono (with libgdiplus) runs the net48 code, Xvfb its screens; the
+# agent's Linux classes read the machine with dmidecode, lshw, fdisk, smartctl, lspci, lsusb and
+# modinfo, and reload the removable-media rules with udevadm.
+tools="mono xvfb-run dmidecode lshw fdisk smartctl lspci lsusb modinfo udevadm"
+if [ "$(command -v $tools | wc -l)" -lt $(echo $tools | wc -w) ] || ! ldconfig -p | grep -q libgdiplus; then
   export DEBIAN_FRONTEND=noninteractive
-  apt-get update -qq && apt-get install -y -qq mono-devel libgdiplus xvfb >/dev/null || exit 1
+  apt-get update -qq && apt-get install -y -qq mono-devel libgdiplus xvfb \
+    dmidecode lshw fdisk smartmontools pciutils usbutils kmod udev >/dev/null || exit 1
 fi
 export MONO_IOMAP=all
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 
 dotnet build Talsaria.Helpdesk.sln -nologo -v q || exit 1
 
-# The winget stand-in answers for the winget command, its installs kept in a fresh state folder.
-export PATH="$PWD/stubs/winget:$PATH" WINGET_STUB_STATE="$(mktemp -d)"
+# The winget stand-in answers for the winget command, its installs kept in a fresh state folder;
+# the systemctl stand-in for systemd's, which is not running here, its unit states kept the same way.
+export PATH="$PWD/stubs/winget:$PWD/stubs/systemctl:$PATH" WINGET_STUB_STATE="$(mktemp -d)" SYSTEMCTL_STUB_STATE="$(mktemp -d)"
 
 passed=0; failed=0; status=0
 log=$(mktemp)
@@ -35,6 +40,6 @@ if [ -d "$legacy" ]; then
   p=$(( ${t:-0} - ${f:-0} - ${e:-0} - ${s:-0} )); f=$(( ${f:-0} + ${e:-0} ))
   passed=$((passed + ${p:-0})); failed=$((failed + ${f:-0}))
 fi
-rm -f "$log"; rm -rf "$WINGET_STUB_STATE"
+rm -f "$log"; rm -rf "$WINGET_STUB_STATE" "$SYSTEMCTL_STUB_STATE"
 echo "tests: $passed passed, $failed failed"
 exit $status

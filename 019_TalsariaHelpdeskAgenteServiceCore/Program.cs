@@ -1,15 +1,18 @@
 using System.Runtime.InteropServices;
+using System.Text.Json;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Serilog;
+using Talsaria.Helpdesk.Agente.Application.Config;
 using Talsaria.Helpdesk.Agente.Application.Extensions;
 using Talsaria.Helpdesk.Agente.Application.Installation;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Job;
 using Talsaria.Helpdesk.Agente.Application.Jobs;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo.Inventory;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo.UserInfo;
+using Talsaria.Helpdesk.Agente.Application.Interfaces.Pipes;
 using Talsaria.Helpdesk.Agente.Application.Profiles;
 using Talsaria.Helpdesk.Agente.Application.Services.Interfaces;
 using Talsaria.Helpdesk.Agente.Application.SoftwareOptions;
@@ -96,6 +99,7 @@ public partial class Program
             .AddWebHostDependencies()
             .AddInstallationChecker()
             .AddOsInfo()
+            .Configure<PipeClientConfiguration>(configuration.GetSection(nameof(PipeClientConfiguration)))
             .AddHardwareInfo()
             .AddHardwareMonitoring()
             .AddEventViewer()
@@ -139,6 +143,7 @@ public partial class Program
         if (exitCode != 0 && exitCode != (int)Milestones.SUCCESS)
             return exitCode;
 
+        using var pipeServerHost = StartPipeServer(args);
         await host.StartAsync();
         var stopping = services.GetRequiredService<IHostApplicationLifetime>().ApplicationStopping;
 
@@ -170,7 +175,27 @@ public partial class Program
         await jobManager.StopAllJobsAsync();
         host.StopProcessSilentInstallMessages();
         await webSocketLoop;
+        pipeServerHost?.Services.GetRequiredService<IPipeServer>().Stop();
 
         return 0;
+    }
+
+    /// <summary>
+    /// On Linux the video cards' glxinfo and xrandr data come from the pipe server of its own
+    /// host (ConsoleEntryPoint), which answers each message on TALSARIA_DISPLAY_PIPE with its
+    /// handler's result as JSON (its parsers ask AddOsInfo's system info, which takes the network
+    /// manager). Elsewhere there is none.
+    /// </summary>
+    public static IHost StartPipeServer(string[] args)
+    {
+        if (!RuntimeInformation.IsOSPlatform(OSPlatform.Linux))
+            return null;
+
+        var host = new ConsoleEntryPoint().BuildHost(services => services.AddOsInfo().AddNetworkDependencies().AddPipeServerDependencies(), args);
+        var pipeServer = host.Services.GetRequiredService<IPipeServer>();
+        var processor = host.Services.GetRequiredService<IPipeMessageProcessor>();
+        pipeServer.MessageReceived += message => pipeServer.Write(JsonSerializer.SerializeToUtf8Bytes(processor.ProcessAsync(message).GetAwaiter().GetResult()));
+        _ = pipeServer.StartAsync("TALSARIA_DISPLAY_PIPE");
+        return host;
     }
 }
