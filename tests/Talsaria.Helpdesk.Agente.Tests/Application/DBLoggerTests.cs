@@ -7,6 +7,7 @@ using Talsaria.Helpdesk.Agente.Domain.Entities;
 
 namespace Talsaria.Helpdesk.Agente.Tests.Application;
 
+[Collection(AgentEnvironment.Collection)]
 public class DBLoggerTests
 {
     [Fact]

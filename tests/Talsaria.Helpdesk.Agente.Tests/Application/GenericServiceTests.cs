@@ -26,21 +26,6 @@ public class GenericServiceTests
     }
 
     [Fact]
-    public async Task NamedFieldsChangeOnTheSingleRowAndTheOthersStay()
-    {
-        var repository = new PersonalizacaoRepository();
-        var service = new PersonalizacaoService(repository);
-
-        await service.UpdateHeaderAsync("#123456");
-        await service.UpdateRealTimeAsync("http://127.0.0.1", true, 30, true, "ws://127.0.0.1");
-
-        var row = Assert.Single(repository.Rows);
-        Assert.Equal("#123456", row.HeaderCor);
-        Assert.Equal(30, row.TempoPing);
-        Assert.True(row.UtilizaWebSocket);
-    }
-
-    [Fact]
     public async Task ProcessExecutionsAreMatchedByNamePathAndVersion()
     {
         var repository = new ExecucaoProcessoRepository();

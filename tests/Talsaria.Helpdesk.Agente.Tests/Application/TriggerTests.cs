@@ -8,6 +8,7 @@ using Talsaria.Helpdesk.Agente.Domain.Model;
 
 namespace Talsaria.Helpdesk.Agente.Tests.Application;
 
+[Collection(AgentEnvironment.Collection)]
 public class TriggerTests
 {
     private class FailingTrigger(IAlertAPI alertAPI) : BaseTriggerProcessor(alertAPI, NullLogger<BaseTriggerProcessor>.Instance)

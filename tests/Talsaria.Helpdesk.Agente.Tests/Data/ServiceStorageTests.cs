@@ -15,6 +15,7 @@ namespace Talsaria.Helpdesk.Agente.Tests.Data;
 /// The services over their repositories on a migrated SQLite file, each repository with its own
 /// context as the transient registrations give them.
 /// </summary>
+[Collection(AgentEnvironment.Collection)]
 public class ServiceStorageTests : IDisposable
 {
     private readonly string _path = Path.Combine(Path.GetTempPath(), $"talsaria-agente-{Guid.NewGuid():N}.db");

@@ -1,38 +1,16 @@
-using System.IO.Abstractions;
-using System.Text.Json.Nodes;
-using AutoMapper;
-using HelpdeskServer;
-using Microsoft.AspNetCore.Builder;
-using Microsoft.Data.Sqlite;
-using Microsoft.EntityFrameworkCore;
-using Microsoft.Extensions.Logging.Abstractions;
 using NSubstitute;
 using Talsaria.Helpdesk.Agente.Application.HardwareMonitoring;
-using Talsaria.Helpdesk.Agente.Application.HardwareMonitoring.Manager;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Hardware;
-using Talsaria.Helpdesk.Agente.Application.Interfaces.Hardware.Linux;
-using Talsaria.Helpdesk.Agente.Application.Interfaces.OSInfo;
-using Talsaria.Helpdesk.Agente.Application.Interfaces.Timers;
-using Talsaria.Helpdesk.Agente.Application.Jobs;
-using Talsaria.Helpdesk.Agente.Application.Profiles;
-using Talsaria.Helpdesk.Agente.Application.Services;
 using Talsaria.Helpdesk.Agente.Application.Services.Interfaces;
-using Talsaria.Helpdesk.Agente.Application.SoftwareInfo.UserInfo;
-using Talsaria.Helpdesk.Agente.Data.Context;
-using Talsaria.Helpdesk.Agente.Data.Repositories;
 using Talsaria.Helpdesk.Agente.Domain.Entities;
 using Talsaria.Helpdesk.Agente.Domain.Enums;
 using Talsaria.Helpdesk.Agente.Domain.Model;
-using Talsaria.Helpdesk.Agente.Infrastructure.API;
-using Talsaria.Helpdesk.Agente.Infrastructure.Hardware;
-using Talsaria.Helpdesk.Agente.Infrastructure.Helpers;
-using Talsaria.Helpdesk.Agente.Tests.Data;
 
 namespace Talsaria.Helpdesk.Agente.Tests.Hardware;
 
 /// <summary>
-/// The hardware monitors with their stored settings, and the monitoring job reading this machine
-/// and sending to the stand-in helpdesk server.
+/// The hardware monitors with their stored settings; the monitoring job itself runs in
+/// AgentJobsTests.
 /// </summary>
 public class MonitorTests
 {
@@ -106,66 +84,5 @@ public class MonitorTests
         var log = Assert.Single(await new StorageMonitor(Settings(), storageInfo).ExecuteAsync());
 
         Assert.Equal((TipoMonitoramento.EspacoDisco, "/dev/sda1", 1.5, 6.0), (log.TipoMonitoramento, log.DiscoNome, log.TotalEspacoUtilizado, log.TotalEspacoLivre));
-    }
-
-    private class TestableHardwareJob(IAsyncTimer timer, HardwareMonitorManager manager, MonitoringAPI monitoringAPI, IMapper mapper)
-        : MonitoramentoHardwareJob(timer, manager, monitoringAPI, mapper, NullLogger<MonitoramentoHardwareJob>.Instance)
-    {
-        public Task RunAsync() => Execute(CancellationToken.None);
-    }
-
-    [Fact]
-    public async Task TheMonitoringJobStoresTheServersSettingsAndSendsThisMachinesReadings()
-    {
-        var path = Path.Combine(Path.GetTempPath(), $"talsaria-monitoramento-{Guid.NewGuid():N}.db");
-        await using var server = HelpdeskServerApp.Create(new[] { "--port", "0" });
-        await server.StartAsync();
-        var address = server.Urls.First().TrimEnd('/') + "/";
-        using var context = MigrationTests.CreateContext(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString());
-        context.Database.Migrate();
-
-        try
-        {
-            var httpClient = new HttpClient { BaseAddress = new Uri(address) };
-            httpClient.DefaultRequestHeaders.Add("Token", "dispositivo-exemplo-0100");
-            var mapper = new MapperConfiguration(cfg => cfg.AddMaps(typeof(AlertaProfile).Assembly)).CreateMapper();
-            var settings = new ConfiguracaoMonitoramentoService(new ConfiguracaoMonitoramentoRepository(context));
-            var systemInfo = Substitute.For<ISystemInfo>();
-            var deviceInfo = new LinuxDeviceInfo(new FileSystem(), systemInfo, new ProcessHelper(), Substitute.For<IPeripheralDeviceCollector>(),
-                Substitute.For<IDmiDecodeMemoryParser>(), NullLogger<LinuxDeviceInfo>.Instance);
-            var storageInfo = Substitute.For<IStorageInfo>();
-            storageInfo.GetStorageUnitsAsync().Returns(new[] { Unit("/dev/vda", DriveType.Fixed, 1UL << 30, 1UL << 30) });
-
-            // The manager as HardwareMonitoringExtensions builds it.
-            var manager = new HardwareMonitorManager();
-            manager.Add(new RAMMemoryMonitor(settings, deviceInfo));
-            manager.Add(new CPUMonitor(settings, deviceInfo));
-            manager.Add(new TemperatureMonitor(settings, deviceInfo));
-            manager.Add(new StorageMonitor(settings, storageInfo));
-
-            var job = new TestableHardwareJob(Substitute.For<IAsyncTimer>(), manager, new MonitoringAPI(httpClient), mapper);
-
-            // The agent stores the server's settings at start, before the jobs run.
-            await new UpdateMonitoringConfigurationInfo(new ConfigurationAPI(httpClient), settings, mapper, NullLogger<UpdateMonitoringConfigurationInfo>.Instance).UpdateConfigurationsAsync();
-            await job.RunAsync();
-            // Every monitor waits its interval now, so a second run sends nothing.
-            await job.RunAsync();
-
-            Assert.Equal(4, (await settings.GetAllAsync()).Count());
-            using var reader = new HttpClient { BaseAddress = new Uri(address) };
-            var received = JsonNode.Parse(await reader.GetStringAsync("test/received?route=api/monitoramento-dispositivo&method=POST"))!.AsArray();
-            var logs = Assert.Single(received)!["body"]!["logs"]!.AsArray();
-            var ram = logs.Single(x => x!["tipo_monitoramento"]!.GetValue<int>() == (int)TipoMonitoramento.Memoria)!["total_memoria_utilizado"]!.GetValue<double>();
-            Assert.InRange(ram, 0.1, 100);
-            Assert.Contains(logs, x => x!["tipo_monitoramento"]!.GetValue<int>() == (int)TipoMonitoramento.CPU);
-            Assert.Contains(logs, x => x!["tipo_monitoramento"]!.GetValue<int>() == (int)TipoMonitoramento.EspacoDisco);
-        }
-        finally
-        {
-            await server.StopAsync();
-            context.Dispose();
-            SqliteConnection.ClearAllPools();
-            File.Delete(path);
-        }
     }
 }

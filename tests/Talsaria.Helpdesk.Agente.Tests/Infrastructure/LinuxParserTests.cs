@@ -16,6 +16,7 @@ namespace Talsaria.Helpdesk.Agente.Tests.Infrastructure;
 /// The Linux parsers and readers on the outputs that the commands and /proc files give on a real
 /// machine (a laptop with an NVMe disk and a USB stick).
 /// </summary>
+[Collection(AgentEnvironment.Collection)]
 public class LinuxParserTests
 {
     private sealed record Run(string Command, string Output, int ExitCode = 0, string Error = "");

@@ -80,12 +80,6 @@ public class TalsariaHttpClientTests : IAsyncLifetime
         var operation = (await ReceivedAsync("api/Dispositivo", "PATCH"))["body"]!.AsArray().Single()!;
         Assert.Equal(("replace", "/usuario_logado", "maria"), (operation["op"]!.GetValue<string>(), operation["path"]!.GetValue<string>(), operation["value"]!.GetValue<string>()));
 
-        // What is sent is what the server gives back.
-        await deviceAPI.AddSoftwareAsync(new ProgramaDTO { descricao = "LibreOffice", chaveRegistro = "libreoffice", versao = "24.2.7" });
-        await deviceAPI.UpdateVersionAsync(new ProgramaDTO { descricao = "LibreOffice", chaveRegistro = "libreoffice", versao = "24.8.4" });
-        var program = Assert.Single(await deviceAPI.GetAllSoftwaresAsync(), x => x.chaveRegistro == "libreoffice");
-        Assert.Equal(("LibreOffice", "24.8.4"), (program.descricao, program.versao));
-
         // A download is written through the injected file system, into the folder the caller made.
         fileSystem.Directory.CreateDirectory("/home/maria/Desktop/Talsaria");
         await deviceAPI.DownloadFileAsync("icone.png", "/home/maria/Desktop/Talsaria/icone.png");

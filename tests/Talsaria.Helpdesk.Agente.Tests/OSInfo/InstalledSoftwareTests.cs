@@ -1,22 +1,17 @@
 using Microsoft.Extensions.Logging.Abstractions;
 using NSubstitute;
-using System.IO.Abstractions;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.File;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Helpers;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.SoftwareInfo.InstalledSoftware;
 using Talsaria.Helpdesk.Agente.Application.SoftwareInfo.InstalledSoftware;
 using Talsaria.Helpdesk.Agente.Domain.Model;
-using Talsaria.Helpdesk.Agente.Infrastructure.Files;
-using Talsaria.Helpdesk.Agente.Infrastructure.Helpers;
-using Talsaria.Helpdesk.Agente.Infrastructure.OSInfo;
-using Talsaria.Helpdesk.Agente.Infrastructure.Software;
 using Talsaria.Helpdesk.Agente.Infrastructure.SoftwareInfo.InstalledSoftware;
 
 namespace Talsaria.Helpdesk.Agente.Tests.OSInfo;
 
 /// <summary>
 /// The Linux software inventory: the package managers on the outputs their tools print, the
-/// orchestrator's rules, and the whole chain on this Debian machine.
+/// orchestrator's rules; the whole chain on this machine runs in AgentJobsTests.
 /// </summary>
 public class InstalledSoftwareTests
 {
@@ -43,26 +38,6 @@ public class InstalledSoftwareTests
         manager.GetToolName().Returns(tool);
         manager.GetInstalledPackages().Returns(names.Select(x => new ProgramaModel(x, null)).ToList());
         return manager;
-    }
-
-    [Fact]
-    public async Task TheDebianPackagesAreReportedThroughDpkgQuery()
-    {
-        var processHelper = new ProcessHelper();
-        var orchestrator = new SoftwarePackageManagerOrchestrator(new PathFileSearcher(new FileSystem()),
-                                                                  NullLogger<SoftwarePackageManagerOrchestrator>.Instance);
-        orchestrator.AddSoftwarePackageManager(new DpkgSoftwarePackageManager(processHelper));
-        orchestrator.AddSoftwarePackageManager(new RpmSoftwarePackageManager(processHelper));
-        var installedSoftware = new LinuxInstalledSoftware(orchestrator, new LinuxOSManufacturerDiscoverer(), new FileSystem());
-
-        var packages = (await installedSoftware.GetInstalledSoftwaresAsync()).ToList();
-        var system = await installedSoftware.GetOperatingSystemAsync();
-
-        var bash = Assert.Single(packages, x => x.Nome == "bash");
-        Assert.Equal("bash", bash.ChaveRegistro);
-        Assert.False(string.IsNullOrEmpty(bash.Versao));
-        Assert.Contains(packages, x => x.Nome == "dpkg");
-        Assert.Equal("Debian GNU/Linux", system.Nome);
     }
 
     [Fact]

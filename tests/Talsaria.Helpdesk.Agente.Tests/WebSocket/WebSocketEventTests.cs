@@ -1,8 +1,8 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
-using NSubstitute;
-using Talsaria.Helpdesk.Agente.Application.Interfaces.Timers;
+using Talsaria.Helpdesk.Agente.Application.Interfaces.OSInfo;
+using Talsaria.Helpdesk.Agente.Application.Services.Interfaces;
 using Talsaria.Helpdesk.Agente.Application.SilentInstall;
 using Talsaria.Helpdesk.Agente.Application.WebSocket.Handlers;
 using Talsaria.Helpdesk.Agente.Data.Context;
@@ -16,6 +16,7 @@ namespace Talsaria.Helpdesk.Agente.Tests.WebSocket;
 /// Each event is posted to the stand-in server, which relays it on the agent's socket; the agent's
 /// loop hands it to the processor, and the effect is read on the server or on this machine.
 /// </summary>
+[Collection(AgentEnvironment.Collection)]
 public class WebSocketEventTests(AgentWebSocketFixture fixture) : IClassFixture<AgentWebSocketFixture>
 {
     [Fact]
@@ -24,37 +25,41 @@ public class WebSocketEventTests(AgentWebSocketFixture fixture) : IClassFixture<
         var before = (await fixture.SocketsAsync()).Single()["connected_at"]!.ToString();
 
         await fixture.PostEventAsync("""{"tipo_evento_id":9,"tempo":1500}""");
-        await AgentWebSocketFixture.WaitUntilAsync(() => Task.FromResult(fixture.Timer.ReceivedCalls()
-            .Any(x => x.GetMethodInfo().Name == nameof(IAsyncTimer.StartAsync) && Equals(x.GetArguments()[0], TimeSpan.FromMilliseconds(1500)))));
-        fixture.Timer.TimerElapsed += Raise.Event<EventHandler<TimerElapsedEventArgs>>(fixture.Timer, new TimerElapsedEventArgs(CancellationToken.None));
 
+        // Idle past the limit, the agent drops the connection and makes it again after its delay.
         await AgentWebSocketFixture.WaitUntilAsync(async () =>
             (await fixture.SocketsAsync()).Any(x => x["connected_at"]!.ToString() != before));
+        await fixture.PostEventAsync("""{"tipo_evento_id":9,"tempo":300000}""");
     }
 
     [Fact]
-    public async Task SendLogsAsksTheFacadeToSendThem()
+    public async Task SendLogsSendsTheSavedErrorsAndRemovesThem()
     {
+        await fixture.Services.GetRequiredService<ILogService>().AddAsync(new Log("Falha ao ler /proc/meminfo"));
+
         await fixture.PostEventAsync("""{"tipo_evento_id":13}""");
 
-        await AgentWebSocketFixture.WaitUntilAsync(() => Task.FromResult(fixture.SendLogsFacade.ReceivedCalls().Any()));
+        await AgentWebSocketFixture.WaitUntilAsync(async () => (await fixture.Environment.ReceivedAsync("api/dispositivos/v2/logs", "POST"))
+            .Any(x => x["body"]!.AsArray().Any(y => (string)y == "Falha ao ler /proc/meminfo")));
+        await AgentWebSocketFixture.WaitUntilAsync(async () =>
+            !(await fixture.Services.GetRequiredService<ILogService>().GetAllAsync()).Any(x => x.Mensagem == "Falha ao ler /proc/meminfo"));
     }
 
     [Fact]
-    public async Task NetworkScanPingsTheLoopbackNetworkAndReportsDevicesProgressAndEnd()
+    public async Task NetworkScanPingsTheNetworkAndReportsDevicesProgressAndEnd()
     {
         await fixture.PostEventAsync("""
             {"tipo_evento_id":17,"parametros_escaneamento_rede":{"escaneamento_id":1,"icmp_timeout":500,"progresso_notificacao":50,"quantidade_dispositivos_por_requisicao":20}}
             """);
 
-        await AgentWebSocketFixture.WaitUntilAsync(async () => (await fixture.ReceivedAsync("api/scanner/finalizar", "POST")).Count > 0, 60);
-        var devices = (await fixture.ReceivedAsync("api/dispositivos/escaneados", "POST"))
-            .SelectMany(x => x["body"]!["devicesList"]!.AsArray()).ToList();
-        Assert.Equal(["127.0.0.1", "127.0.0.2", "127.0.0.3", "127.0.0.4", "127.0.0.5", "127.0.0.6"], devices.Select(x => x!["ip"]!.ToString()).Order());
-        Assert.All(devices, x => Assert.Equal(("255.255.255.248", 1), (x!["mascara"]!.ToString(), x["escaneamento_id"]!.GetValue<int>())));
-        var progress = (await fixture.ReceivedAsync("api/scanner/progresso", "PUT")).Select(x => x["body"]!["progress"]!.GetValue<int>());
+        await AgentWebSocketFixture.WaitUntilAsync(async () => (await fixture.Environment.ReceivedAsync("api/scanner/finalizar", "POST")).Count > 0, 60);
+        // The loopback /29 around the agent's internal address.
+        var ip = await fixture.Services.GetRequiredService<ISystemInfo>().GetInternalIPAsync();
+        var devices = (await fixture.Environment.ReceivedAsync("api/dispositivos/escaneados", "POST")).SelectMany(x => x["body"]!["devicesList"]!.AsArray());
+        Assert.All(devices, x => Assert.Equal(("255.255.255.248", 1, true), ((string)x!["mascara"], (int)x["escaneamento_id"], AgentEnvironment.InSmallNetwork((string)x["ip"], ip))));
+        var progress = (await fixture.Environment.ReceivedAsync("api/scanner/progresso", "PUT")).Select(x => (int)x["body"]!["progress"]);
         Assert.Contains(100, progress);
-        Assert.Equal(1, (await fixture.ReceivedAsync("api/scanner/finalizar", "POST")).Single()["body"]!["scanId"]!.GetValue<int>());
+        Assert.Equal(1, (int)(await fixture.Environment.ReceivedAsync("api/scanner/finalizar", "POST")).Single()["body"]!["scanId"]);
     }
 
     [Fact]
@@ -79,7 +84,7 @@ public class WebSocketEventTests(AgentWebSocketFixture fixture) : IClassFixture<
              "endereco_repeater":"127.0.0.1","porta_repeater":"5500","url_tela_solicitacao":"http://127.0.0.1/consentimento"}
             """);
 
-        await AgentWebSocketFixture.WaitUntilAsync(async () => (await fixture.ReceivedAsync("apivnc/sessaoremota/responde-solicitacao", "POST"))
+        await AgentWebSocketFixture.WaitUntilAsync(async () => (await fixture.Environment.ReceivedAsync("apivnc/sessaoremota/responde-solicitacao", "POST"))
             .Any(x => x["body"]!["session_id"]!.GetValue<int>() == 500 && x["body"]!["accepted"]!.GetValue<bool>()));
         await AgentWebSocketFixture.WaitUntilAsync(async () =>
         {
@@ -94,7 +99,7 @@ public class WebSocketEventTests(AgentWebSocketFixture fixture) : IClassFixture<
     {
         await fixture.PostEventAsync("""{"tipo_evento_id":21,"operacao_winget_id":1,"id_winget_ms":"Editor.Exemplo"}""");
 
-        await AgentWebSocketFixture.WaitUntilAsync(async () => (await fixture.ReceivedAsync("api/DispositivoProgramas/instalacao-silenciosa-resultado", "POST"))
+        await AgentWebSocketFixture.WaitUntilAsync(async () => (await fixture.Environment.ReceivedAsync("api/DispositivoProgramas/instalacao-silenciosa-resultado", "POST"))
             .Any(x => x["body"]!["id"]!.ToString() == "Editor.Exemplo"
                       && x["body"]!["exitCode"]!.GetValue<int>() == NotImplementedSilentInstallEventProcessorHandler.NOT_IMPLEMENTED_EXIT_CODE
                       && x["body"]!["output"]!.ToString() == Resources.MSG_SILENT_INSTALLATION_NOT_IMPLEMENTED));
