@@ -97,8 +97,6 @@ public class AgentStartTests : IAsyncLifetime
             services.AddSingleton(commandLine);
             // The Linux one writes udev rules under /etc and has udev replay this machine's devices.
             services.AddSingleton(Substitute.For<IInterfaceBlockerAdapter>());
-            // systemctl: stubs/systemctl stand-in on PATH once it lands
-            services.AddSingleton(Substitute.For<ILinuxServiceManager>());
         });
 
         return new AgentRun(host, ServiceCore.Program.RunAsync(host, args), _environment);
