@@ -183,6 +183,16 @@ public class AgentJobsTests : IAsyncLifetime
     }
 
     [Fact]
+    public async Task MonitoramentoProcessoSendsTheProcessesRunAndClearsThem()
+    {
+        await RunAsync<MonitoramentoProcessoJob>("api/processo/criar-lista", "POST");
+
+        var sent = Assert.Single(await _environment.ReceivedAsync("api/processo/criar-lista", "POST"))["body"]!["dto"]!.AsArray();
+        Assert.Contains(sent, x => (string)x!["ProcessName"] == System.Diagnostics.Process.GetCurrentProcess().ProcessName);
+        Assert.Empty(await Get<IExecucaoProcessoService>().GetAllAsync());
+    }
+
+    [Fact]
     public async Task SoftwaresInstaladosSendsTheProgramsAddedRemovedAndUpdated()
     {
         var installed = (await Get<IInstalledSoftware>().GetInstalledSoftwaresAsync()).Distinct().ToList();
