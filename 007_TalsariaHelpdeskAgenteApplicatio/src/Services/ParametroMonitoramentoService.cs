@@ -37,5 +37,25 @@ namespace Talsaria.Helpdesk.Agente.Application.Services
                 entity.Passos = passos;
             }
         }
+
+        /// <summary>
+        /// Writes the parameter's own fields only; its steps are stored through
+        /// IPassoMonitoramentoService.
+        /// </summary>
+        /// <inheritdoc/>
+        public async Task<int> UpdateAsync(ParametroMonitoramento entity)
+        {
+            var passos = entity.Passos;
+            entity.Passos = null;
+            try
+            {
+                Repository.Update(entity);
+                return await Repository.SaveAsync();
+            }
+            finally
+            {
+                entity.Passos = passos;
+            }
+        }
     }
 }

@@ -40,6 +40,25 @@ namespace Talsaria.Helpdesk.Agente.Application.Services
             }
         }
 
+        /// <summary>
+        /// Writes the step's own fields only; its parameter is left as it is stored.
+        /// </summary>
+        /// <inheritdoc/>
+        public async Task<int> UpdateAsync(PassoMonitoramento entity)
+        {
+            var parametro = entity.ParametroMonitoramento;
+            entity.ParametroMonitoramento = null;
+            try
+            {
+                Repository.Update(entity);
+                return await Repository.SaveAsync();
+            }
+            finally
+            {
+                entity.ParametroMonitoramento = parametro;
+            }
+        }
+
         /// <inheritdoc/>
         public async Task<int> RemoveAllAsync(int parametroMonitoramentoId)
         {

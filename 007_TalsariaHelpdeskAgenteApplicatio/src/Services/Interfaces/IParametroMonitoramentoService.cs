@@ -1,3 +1,4 @@
+using System.Threading.Tasks;
 using Talsaria.Helpdesk.Agente.Domain.Entities;
 
 namespace Talsaria.Helpdesk.Agente.Application.Services.Interfaces
@@ -7,5 +8,9 @@ namespace Talsaria.Helpdesk.Agente.Application.Services.Interfaces
     /// </summary>
     public interface IParametroMonitoramentoService : IGenericAddReadRemoveService<ParametroMonitoramento>
     {
+        /// <summary>
+        /// Stores whether the parameter is finished; returns the number of rows written.
+        /// </summary>
+        Task<int> UpdateAsync(ParametroMonitoramento entity);
     }
 }

@@ -9,6 +9,11 @@ namespace Talsaria.Helpdesk.Agente.Application.Services.Interfaces
     public interface IPassoMonitoramentoService : IGenericAddService<PassoMonitoramento>
     {
         /// <summary>
+        /// Stores the step's progress; returns the number of rows written.
+        /// </summary>
+        Task<int> UpdateAsync(PassoMonitoramento entity);
+
+        /// <summary>
         /// Removes every step of the given monitoring parameter; returns the number of rows removed.
         /// </summary>
         Task<int> RemoveAllAsync(int parametroMonitoramentoId);
