@@ -1,49 +1,14 @@
 using Microsoft.Extensions.Logging;
-using Talsaria.Helpdesk.Agente.Application.Extensions;
 using Talsaria.Helpdesk.Agente.Application.Interfaces.Helpers;
-using Talsaria.Helpdesk.Agente.Linguagem;
 using System.Runtime.Versioning;
 
 namespace Talsaria.Helpdesk.Agente.Infrastructure.Helpers;
+
+/// <summary>
+/// xdg-open hands the URL to the desktop's default browser.
+/// </summary>
 [SupportedOSPlatform("Linux")]
-public class LinuxBrowserLauncher : IBrowserLauncher
+public class LinuxBrowserLauncher(IProcessHelper processHelper, ILogger<LinuxBrowserLauncher> logger)
+    : CommandBrowserLauncher<LinuxBrowserLauncher>("xdg-open", processHelper, logger)
 {
-    private const string PROGRAM = "xdg-open";
-
-    private readonly ILogger<LinuxBrowserLauncher> _logger;
-    private readonly IProcessHelper _processHelper;
-
-    public LinuxBrowserLauncher(IProcessHelper processHelper, ILogger<LinuxBrowserLauncher> logger)
-    {
-        ArgumentNullException.ThrowIfNull(processHelper);
-        ArgumentNullException.ThrowIfNull(logger);
-
-        _processHelper = processHelper;
-        _logger = logger;
-    }
-
-    public async ValueTask<bool> OpenUrlAsync(string url)
-    {
-        var result = false;
-
-        try
-        {
-            // xdg-open hands the URL to the desktop's default browser.
-            // The URL goes in quotes, with its own quotes percent-encoded, so that "&" and spaces
-            // stay part of it.
-            url = url.Replace("\"", "%22");
-
-            _logger.LogInformation(Resources.MSG_OPENING_BROWSER, url);
-
-            _processHelper.LaunchProcess(PROGRAM, $@"""{url}""", false);
-            result = true;
-        }
-        catch (Exception ex)
-        {
-            // Any failure is logged and gives false. The method never throws.
-            await _logger.LogErrorAndSaveToDB(ex, Resources.MSG_FAILED_GET_DEFAULT_BROWSER);
-        }
-
-        return result;
-    }
 }
