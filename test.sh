@@ -5,12 +5,12 @@ cd "$(dirname "$0")"
 
 # What a clean machine lacks: Mono (with libgdiplus) runs the net48 code, Xvfb its screens; the
 # agent's Linux classes read the machine with dmidecode, lshw, fdisk, smartctl, lspci, lsusb and
-# modinfo, and reload the removable-media rules with udevadm.
-tools="mono xvfb-run dmidecode lshw fdisk smartctl lspci lsusb modinfo udevadm"
+# modinfo, reload the removable-media rules with udevadm, and the read-only rule runs hdparm.
+tools="mono xvfb-run dmidecode lshw fdisk smartctl lspci lsusb modinfo udevadm hdparm"
 if [ "$(command -v $tools | wc -l)" -lt $(echo $tools | wc -w) ] || ! ldconfig -p | grep -q libgdiplus; then
   export DEBIAN_FRONTEND=noninteractive
   apt-get update -qq && apt-get install -y -qq mono-devel libgdiplus xvfb \
-    dmidecode lshw fdisk smartmontools pciutils usbutils kmod udev >/dev/null || exit 1
+    dmidecode lshw fdisk smartmontools pciutils usbutils kmod udev hdparm >/dev/null || exit 1
 fi
 export MONO_IOMAP=all
 export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1

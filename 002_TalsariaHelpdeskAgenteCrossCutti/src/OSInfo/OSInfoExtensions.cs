@@ -128,12 +128,10 @@ namespace Talsaria.Helpdesk.Agente.CrossCutting.OSInfo
                 services.AddTransient<ILegacySoftwareConverter>(s =>
                 {
                     var converter = new LegacySoftwareConverter(s.GetRequiredService<ITalsariaLegacyService>());
-                    // Only four of the five transient handlers registered above are attached here;
-                    // LegacyLogsExecutionEntityConverterHandler is registered but not added to
-                    // this converter.
                     converter.AddHandler(s.GetRequiredService<LegacyAlertsExecutionEntityConverterHandler>());
                     converter.AddHandler(s.GetRequiredService<LegacyEventViewerEntityConverterHandler>());
                     converter.AddHandler(s.GetRequiredService<LegacyLastProcessExecutionEntityConverterHandler>());
+                    converter.AddHandler(s.GetRequiredService<LegacyLogsExecutionEntityConverterHandler>());
                     converter.AddHandler(s.GetRequiredService<WindowsLegacyConfigurationEntityConverterHandler>());
                     return converter;
                 });

@@ -16,7 +16,7 @@ public class AsyncTimer : IAsyncTimer, IDisposable
     private CancellationTokenSource _stopSource;
     private Task _running = Task.CompletedTask;
 
-    public bool IsActive { get; private set; }
+    public bool IsActive => !_running.IsCompleted;
 
     public event EventHandler<TimerElapsedEventArgs> TimerElapsed;
 
@@ -25,12 +25,13 @@ public class AsyncTimer : IAsyncTimer, IDisposable
 
     /// <summary>
     /// The returned task completes when the timer stops. A period of zero or less, or
-    /// Timeout.InfiniteTimeSpan, raises the event only once.
+    /// Timeout.InfiniteTimeSpan, raises the event only once. A run still going is ended, so one
+    /// timer is left.
     /// </summary>
     public Task StartAsync(TimeSpan dueTime, TimeSpan period, CancellationToken token)
     {
+        _stopSource?.Cancel();
         _stopSource = CancellationTokenSource.CreateLinkedTokenSource(token);
-        IsActive = true;
         _running = RunAsync(dueTime, period, _stopSource.Token);
         return _running;
     }
@@ -72,10 +73,6 @@ public class AsyncTimer : IAsyncTimer, IDisposable
         catch (OperationCanceledException)
         {
             // Stopped or cancelled while waiting: the timer simply ends.
-        }
-        finally
-        {
-            IsActive = false;
         }
     }
 

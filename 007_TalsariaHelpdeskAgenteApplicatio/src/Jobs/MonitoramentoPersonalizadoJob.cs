@@ -79,12 +79,12 @@ public class MonitoramentoPersonalizadoJob : Job
 
     /// <summary>
     /// ServicoParado holds when no listed service with that name is running, a service that is not
-    /// listed at all included.
+    /// listed at all included. A plain name also finds its systemd unit (cron is cron.service).
     /// </summary>
     private static bool CondicaoAtendida(ParametroMonitoramento parametro, IEnumerable<WindowsServiceModel> servicos)
     {
         return parametro.TipoCondicaoId == TipoCondicao.ServicoParado
-            && !servicos.Any(x => x.Nome == parametro.NomeServico && x.Status == StatusServiceWindows.Iniciado);
+            && !servicos.Any(x => (x.Nome == parametro.NomeServico || x.Nome == parametro.NomeServico + ".service") && x.Status == StatusServiceWindows.Iniciado);
     }
 
     /// <summary>

@@ -33,6 +33,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Profiles
                 .ForMember(dest => dest.DHCPHabilitado, opt => opt.MapFrom(src => src.DHCPHabilitado))
                 .ForMember(dest => dest.MAC, opt => opt.MapFrom(src => src.EnderecoFisico))
                 .ForMember(dest => dest.Gateway, opt => opt.MapFrom(src => src.Gateway))
+                .ForMember(dest => dest.GatewayDefault, opt => opt.MapFrom(src => src.GatewayPadrao))
                 .ForMember(dest => dest.Dns1, opt => opt.MapFrom(src => src.Dns1))
                 .ForMember(dest => dest.Dns2, opt => opt.MapFrom(src => src.Dns2));
 

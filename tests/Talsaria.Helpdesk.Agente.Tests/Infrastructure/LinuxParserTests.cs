@@ -262,8 +262,7 @@ public class LinuxParserTests
         var fileSystem = new MockFileSystem(new Dictionary<string, MockFileData>
         {
             ["/tmp/.X11-unix/X0"] = new MockFileData(string.Empty),
-            ["usb.ids"] = new MockFileData("# List of USB ID's\n0001  Fry's Electronics\n046d  Logitech, Inc.\n\tc52b  Unifying Receiver\n"),
-            ["usb2.ids"] = new MockFileData("0c45  Microdia\n\t6366  Webcam Vitade AF\n"),
+            ["usb.ids"] = new MockFileData("# List of USB ID's\n0001  Fry's Electronics\n046d  Logitech, Inc.\n\tc52b  Unifying Receiver\n0c45  Microdia\n\t6366  Webcam Vitade AF\n"),
             ["pci.ids"] = new MockFileData("8086  Intel Corporation\n\t9d71  Sunrise Point-LP HD Audio\n10de  NVIDIA Corporation\n1102  Creative Labs\n"),
             ["/proc/bus/input/devices"] = new MockFileData("""
                 I: Bus=0011 Vendor=0001 Product=0001 Version=ab83
@@ -344,7 +343,7 @@ public class LinuxParserTests
         Assert.Equal(new[]
         {
             (TipoPeriferico.Impressora, "HL-1110 series", "Brother Industries, Ltd"),
-            // lsusb gave no vendor text, so it is looked up in usb2.ids; iProduct names it.
+            // lsusb gave no vendor text, so it is looked up in usb.ids; iProduct names it.
             (TipoPeriferico.Camera, "Webcam Vitade AF", "Microdia"),
             (TipoPeriferico.Teclado, "AT Translated Set 2 keyboard", "Fry's Electronics"),
             (TipoPeriferico.Mouse, "Logitech USB Receiver Mouse", "Logitech, Inc."),

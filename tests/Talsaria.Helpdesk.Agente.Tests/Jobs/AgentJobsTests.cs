@@ -185,19 +185,21 @@ public class AgentJobsTests : IAsyncLifetime
     [Fact]
     public async Task MonitoramentoPersonalizadoRunsTheStepOfAStoppedServiceAndStoresItFinished()
     {
-        // The systemctl stand-in lists systemd-timesyncd.service as inactive.
-        var parametro = new ParametroMonitoramento(TipoCondicao.ServicoParado, "systemd-timesyncd.service", GatilhoAcao.Reiniciar, TipoAcao.UnicaVez, null, false);
+        // The systemctl stand-in lists systemd-timesyncd.service as inactive and cron.service as
+        // running; a plain name finds its unit.
+        var parametro = new ParametroMonitoramento(TipoCondicao.ServicoParado, "systemd-timesyncd", GatilhoAcao.Reiniciar, TipoAcao.UnicaVez, null, false);
         await Get<IParametroMonitoramentoService>().AddAsync(parametro);
+        await Get<IParametroMonitoramentoService>().AddAsync(new ParametroMonitoramento(TipoCondicao.ServicoParado, "cron", GatilhoAcao.EnviarAlerta, TipoAcao.UnicaVez, null, false));
         var passo = new PassoMonitoramento(1, TipoPeriodo.dias, 1, TipoAcao.UnicaVez, GatilhoAcao.EnviarAlerta, "-", 0, DateTime.Now, false) { ParametroMonitoramento = parametro };
         await Get<IPassoMonitoramentoService>().AddAsync(passo);
 
         await RunAsync<MonitoramentoPersonalizadoJob>("api/alerta/windows", "POST");
 
         var alert = Assert.Single(await _environment.ReceivedAsync("api/alerta/windows", "POST"))["body"]!;
-        Assert.Equal("O serviço systemd-timesyncd.service está parado.", (string)alert["descricao"]);
+        Assert.Equal("O serviço systemd-timesyncd está parado.", (string)alert["descricao"]);
         var stored = Assert.Single(await Get<TalsariaDbContext>().Set<PassoMonitoramento>().ToListAsync());
         Assert.Equal((1, true), (stored.TotalVerificacao, stored.Finalizado));
-        Assert.True(Assert.Single(await Get<TalsariaDbContext>().Set<ParametroMonitoramento>().ToListAsync()).Finalizado);
+        Assert.True((await Get<TalsariaDbContext>().Set<ParametroMonitoramento>().SingleAsync(x => x.NomeServico == "systemd-timesyncd")).Finalizado);
     }
 
     [Fact]

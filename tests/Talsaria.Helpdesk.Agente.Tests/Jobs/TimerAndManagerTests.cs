@@ -58,6 +58,9 @@ public class TimerAndManagerTests
         var started = timer.StartAsync(TimeSpan.FromMilliseconds(100), TimeSpan.FromMilliseconds(10));
         Assert.True(timer.IsActive);
         await WaitUntil(() => starts.Count >= 3);
+        // Starting again ends the run still going, so the stop below ends the only timer left.
+        var restarted = timer.StartAsync(TimeSpan.FromMilliseconds(100), TimeSpan.FromMilliseconds(10));
+        await started.WaitAsync(TimeSpan.FromSeconds(10));
         await timer.StopAsync();
 
         // The stop waited for the run in progress; none starts afterwards.
@@ -68,7 +71,7 @@ public class TimerAndManagerTests
         Assert.False(overlapped);
         // Timers may fire a tick early.
         Assert.InRange(starts.First(), 90, 5000);
-        Assert.True(started.IsCompletedSuccessfully);
+        Assert.True(restarted.IsCompletedSuccessfully);
         Assert.False(timer.IsActive);
     }
 

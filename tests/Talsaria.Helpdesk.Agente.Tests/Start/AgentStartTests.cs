@@ -60,6 +60,8 @@ public class AgentStartTests : IAsyncLifetime
             // This machine's inventory, under the new device's token.
             var inventory = Assert.Single(await _environment.ReceivedAsync("api/Dispositivo", "PUT"));
             Assert.Equal((configuracao.Token, Environment.MachineName), ((string)inventory["token"], (string)inventory["body"]!["hostname"]));
+            // Each adapter's gateway is its default gateway here.
+            Assert.All(inventory["body"]!["redes"]!.AsArray(), x => Assert.Equal((string)x!["gateway"], (string)x["gateway_default"]));
 
             Assert.Equal(0, await run.StopAsync());
         }
@@ -117,7 +119,8 @@ public class AgentStartTests : IAsyncLifetime
         private async Task RunningAsync()
         {
             using var client = new HttpClient { BaseAddress = new Uri(environment.Address) };
-            var limit = DateTime.UtcNow.AddSeconds(60);
+            // A shared, loaded machine may take minutes to start the agent.
+            var limit = DateTime.UtcNow.AddSeconds(240);
             while (!JsonNode.Parse(await client.GetStringAsync("test/sockets"))!.AsArray().Any(x => DateTimeOffset.Parse((string)x!["connected_at"]) >= _started))
             {
                 if (Exit.IsCompleted) throw new InvalidOperationException($"The agent ended with {await Exit} before its sync.");

@@ -49,14 +49,18 @@ public class WebSocketEventTests(AgentWebSocketFixture fixture) : IClassFixture<
     public async Task NetworkScanPingsTheNetworkAndReportsDevicesProgressAndEnd()
     {
         await fixture.PostEventAsync("""
-            {"tipo_evento_id":17,"parametros_escaneamento_rede":{"escaneamento_id":1,"icmp_timeout":500,"progresso_notificacao":50,"quantidade_dispositivos_por_requisicao":20}}
+            {"tipo_evento_id":17,"parametros_escaneamento_rede":{"escaneamento_id":1,"icmp_timeout":500,"progresso_notificacao":50,"quantidade_dispositivos_por_requisicao":4}}
             """);
 
         await AgentWebSocketFixture.WaitUntilAsync(async () => (await fixture.Environment.ReceivedAsync("api/scanner/finalizar", "POST")).Count > 0, 60);
         // The loopback /29 around the agent's internal address.
         var ip = await fixture.Services.GetRequiredService<ISystemInfo>().GetInternalIPAsync();
-        var devices = (await fixture.Environment.ReceivedAsync("api/dispositivos/escaneados", "POST")).SelectMany(x => x["body"]!["devicesList"]!.AsArray());
+        var batches = (await fixture.Environment.ReceivedAsync("api/dispositivos/escaneados", "POST")).Select(x => x["body"]!["devicesList"]!.AsArray()).ToList();
+        var devices = batches.SelectMany(x => x).ToList();
         Assert.All(devices, x => Assert.Equal(("255.255.255.248", 1, true), ((string)x!["mascara"], (int)x["escaneamento_id"], AgentEnvironment.InSmallNetwork((string)x["ip"], ip))));
+        // The six loopback hosts of the /29 all answer: each is sent once, in batches of 4 and the rest at the end.
+        Assert.Equal(6, devices.Select(x => (string)x!["ip"]).Distinct().Count());
+        Assert.Equal([2, 4], batches.Select(x => x.Count).Order());
         var progress = (await fixture.Environment.ReceivedAsync("api/scanner/progresso", "PUT")).Select(x => (int)x["body"]!["progress"]);
         Assert.Contains(100, progress);
         Assert.Equal(1, (int)(await fixture.Environment.ReceivedAsync("api/scanner/finalizar", "POST")).Single()["body"]!["scanId"]);

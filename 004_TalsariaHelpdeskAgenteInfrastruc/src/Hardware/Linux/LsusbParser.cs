@@ -111,7 +111,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.Linux
         {
             if (string.IsNullOrEmpty(vendor))
             {
-                vendor = _vendorFileParser.GetVendor("usb2.ids", idVendor);
+                vendor = _vendorFileParser.GetVendor("usb.ids", idVendor);
             }
 
             return vendor;

@@ -67,8 +67,7 @@ namespace Talsaria.Helpdesk.Agente.Application.Jobs.Facade
             _scanId = parameters?.EscaneamentoId ?? 0;
             _devicesToSendToAPI = parameters?.QuantidadeDispositivosPorRequisicao ?? DEFAULT_DEVICES_TO_SEND_TO_API;
 
-            // A batch size of zero or less falls back to the default, which also keeps the modulo
-            // in NetworkDeviceFound from dividing by zero.
+            // A batch size of zero or less falls back to the default.
             if (_devicesToSendToAPI < 1)
             {
                 _devicesToSendToAPI = DEFAULT_DEVICES_TO_SEND_TO_API;
@@ -126,7 +125,13 @@ namespace Talsaria.Helpdesk.Agente.Application.Jobs.Facade
                 // with batches of 10 leaves 3 to send here.
                 if (sucess && _devicesList.Count > 0)
                 {
-                    await SendDevicesToAPI();
+                    List<DispositivoEscaneado> rest;
+                    lock (_objLock)
+                    {
+                        rest = _devicesList.ToList();
+                        _devicesList.Clear();
+                    }
+                    await SendDevicesToAPI(rest);
                 }
 
                 // Completion is reported even when the scan was not successful.
@@ -153,15 +158,20 @@ namespace Talsaria.Helpdesk.Agente.Application.Jobs.Facade
         private async void NetworkDeviceFound(object sender, NetworkDeviceFoundEventArgs e)
         {
             var dispositivo = new DispositivoEscaneado(_scanId, e.IpAddress, e.MacAddress, e.HostName, 0, _mask, e.TTL);
+            List<DispositivoEscaneado> batch = null;
             lock (_objLock)
             {
                 _devicesList.Add(dispositivo);
+                // A whole batch is taken from the list under the lock, so each device is sent once.
+                if (_devicesList.Count >= _devicesToSendToAPI)
+                {
+                    batch = _devicesList.GetRange(0, _devicesToSendToAPI);
+                    _devicesList.RemoveRange(0, _devicesToSendToAPI);
+                }
             }
-            // Sends whenever the count reaches a multiple of the batch size; a successful send
-            // clears the list, so the count starts again from zero.
-            if (_devicesList.Count % _devicesToSendToAPI == 0)
+            if (batch != null)
             {
-                await SendDevicesToAPI();
+                await SendDevicesToAPI(batch);
             }
         }
 
@@ -189,28 +199,21 @@ namespace Talsaria.Helpdesk.Agente.Application.Jobs.Facade
             }
         }
 
-        private async Task SendDevicesToAPI()
+        private async Task SendDevicesToAPI(List<DispositivoEscaneado> sending)
         {
             try
             {
-                var devices = Enumerable.Empty<DispositivoEscaneadoDTO>();
-                // The list is copied under the lock, so devices added while the request is in
-                // flight are not enumerated during mapping.
-                lock (_objLock)
-                {
-                    _logger.LogInformation(Resources.MSG_SENDING_DEVICES_TO_API, _devicesList.Count);
-                    devices = _mapper.Map<IEnumerable<DispositivoEscaneadoDTO>>(_devicesList.ToList());
-                }
+                _logger.LogInformation(Resources.MSG_SENDING_DEVICES_TO_API, sending.Count);
+                var devices = _mapper.Map<IEnumerable<DispositivoEscaneadoDTO>>(sending);
                 await _scannerAPI.CreateScannedDevicesAsync(devices);
-                lock (_objLock)
-                {
-                    // Clearing after the send also drops devices that arrived during the request;
-                    // a failed send leaves the list intact for the next attempt.
-                    _devicesList.Clear();
-                }
             }
             catch (Exception ex)
             {
+                // A failed send keeps its devices for the next send.
+                lock (_objLock)
+                {
+                    _devicesList.InsertRange(0, sending);
+                }
                 await _logger.LogErrorAndSaveToDB(ex, Resources.MSG_FAILED_SEND_NETWORK_DEVICES_TO_API);
             }
         }
