@@ -10,15 +10,18 @@ namespace Talsaria.Helpdesk.Agente.Interface
 {
     /// <summary>
     /// The window that holds the screens. It opens on the dashboard and swaps the screen shown as
-    /// the screens' events say; the buttons on the left open the screens no event leads to.
+    /// the screens' events say; the buttons on the left open the screens no event leads to. The new
+    /// ticket has a window of its own, which its Cancel hides.
     /// </summary>
     public class frPrincipal : Form
     {
         private readonly Panel _tela = new Panel { Dock = DockStyle.Fill };
+        private Form _janelaNovoChamado;
 
         public frPrincipal()
         {
             var menu = new FlowLayoutPanel { Dock = DockStyle.Left, Width = 150, FlowDirection = FlowDirection.TopDown };
+            menu.Controls.Add(botao(Resources.DASHBOARD_TITULO, mostraDashboard));
             menu.Controls.Add(botao(Resources.NOVO_CHAMADO, mostraNovoChamado));
             menu.Controls.Add(botao(Resources.AJUDA, () => mostra(new ajuda())));
             menu.Controls.Add(botao("Informações", () => mostra(new informacoes())));
@@ -83,15 +86,31 @@ namespace Talsaria.Helpdesk.Agente.Interface
             mostra(tela);
         }
 
+        /// <summary>
+        /// Shows the new ticket's window again, with the fields its Cancel kept; once the ticket is
+        /// created that window goes, after the screen's handler returns.
+        /// </summary>
         private void mostraNovoChamado()
         {
-            var tela = new novoChamado();
-            tela.criouChamado += (sender, e) =>
+            if (_janelaNovoChamado == null || _janelaNovoChamado.IsDisposed)
             {
-                mostraLista(FiltroChamado.MeusChamados);
-                MessageBox.Show(this, e.mensagem, e.titulo);
-            };
-            mostra(tela);
+                var tela = new novoChamado();
+                var janela = new Form { Text = Resources.NOVO_CHAMADO, ClientSize = tela.Size };
+                janela.Controls.Add(tela);
+                tela.criouChamado += (sender, e) =>
+                {
+                    _janelaNovoChamado = null;
+                    janela.Hide();
+                    mostraLista(FiltroChamado.MeusChamados);
+                    MessageBox.Show(this, e.mensagem, e.titulo);
+                    BeginInvoke(new Action(janela.Dispose));
+                };
+                _janelaNovoChamado = janela;
+            }
+
+            _janelaNovoChamado.WindowState = FormWindowState.Normal;
+            _janelaNovoChamado.Show();
+            _janelaNovoChamado.Activate();
         }
     }
 }

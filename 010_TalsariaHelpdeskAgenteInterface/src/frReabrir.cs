@@ -32,7 +32,7 @@ namespace Talsaria.Helpdesk.Agente.Interface
             {
                 if (this._txtMotivo.Text.Trim() == string.Empty)
                 {
-                    MessageBox.Show(this, Resources.MSG_PREENCHA_CAMPOS);
+                    MessageBox.Show(this, Resources.MSG_MOTIVO_REABERTURA);
                     return;
                 }
 

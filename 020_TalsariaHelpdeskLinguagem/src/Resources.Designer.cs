@@ -334,6 +334,12 @@ namespace Talsaria.Helpdesk.Linguagem {
             }
         }
         
+        public static string MSG_MOTIVO_REABERTURA {
+            get {
+                return ResourceManager.GetString("MSG_MOTIVO_REABERTURA", resourceCulture);
+            }
+        }
+        
         public static string MSG_NOME {
             get {
                 return ResourceManager.GetString("MSG_NOME", resourceCulture);

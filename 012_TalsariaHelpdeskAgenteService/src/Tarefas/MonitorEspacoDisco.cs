@@ -35,7 +35,7 @@ namespace Talsaria.Helpdesk.Agente.Service.Tarefas
                 // last recorded run return at once without reading or sending anything.
                 if (ultima_execucao.HasValue)
                 {
-                    if (DateTime.Now < ultima_execucao.Value.AddSeconds(intervalo))
+                    if (DateTime.Now < ultima_execucao.Value.AddSeconds(INTERVALO_PADRAO))
                     {
                         return;
                     }

@@ -35,7 +35,7 @@ namespace Talsaria.Helpdesk.Agente.Service.Tarefas
                     // accepted value carries over to later runs.
                     this.PARAMETRO_MEMORIA_RAM = (configuracaomonitoramento_atual.parametro_monitoramento.HasValue) && (configuracaomonitoramento_atual.parametro_monitoramento.Value > 0) ? configuracaomonitoramento_atual.parametro_monitoramento.Value : PARAMETRO_MEMORIA_RAM;
                     this.INTERVALO_PADRAO = (configuracaomonitoramento_atual.valor_inicial.HasValue) && (configuracaomonitoramento_atual.valor_inicial.Value > 0) ? configuracaomonitoramento_atual.valor_inicial.Value : INTERVALO_PADRAO;
-                    this.INTERVALO_PICO = (configuracaomonitoramento_atual.valor_pico.HasValue) && (configuracaomonitoramento_atual.valor_pico.Value > 0) ? configuracaomonitoramento_atual.valor_pico.Value : INTERVALO_PADRAO;
+                    this.INTERVALO_PICO = (configuracaomonitoramento_atual.valor_pico.HasValue) && (configuracaomonitoramento_atual.valor_pico.Value > 0) ? configuracaomonitoramento_atual.valor_pico.Value : INTERVALO_PICO;
                 }
 
                 if (ultima_execucao.HasValue)

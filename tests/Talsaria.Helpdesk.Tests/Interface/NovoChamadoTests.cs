@@ -48,5 +48,40 @@ namespace Talsaria.Helpdesk.Tests.Interface
             Assert.Equal("E-mail", criado.categoria_secundaria);
             Assert.Equal("Sem acesso ao e-mail", criado.assunto);
         }
+
+        /// <summary>
+        /// Through the main window's menu: Cancel hides only the new ticket's own window, which the
+        /// menu shows again with the fields kept; the dashboard button leads back.
+        /// </summary>
+        [Fact]
+        public void CancelarEscondeSoAJanelaDoNovoChamadoQueVoltaComOsCampos()
+        {
+            using (var principal = new frPrincipal())
+            {
+                principal.Show();
+                Application.DoEvents();
+                var menu = principal.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().ToList();
+                var painel = Tela.Campo<Panel>(principal, "_tela");
+
+                menu.Single(x => x.Text == Resources.NOVO_CHAMADO).PerformClick();
+                var janela = Tela.Campo<Form>(principal, "_janelaNovoChamado");
+                var tela = janela.Controls.OfType<novoChamado>().Single();
+                Tela.Campo<Control>(tela, "textAssunto").Text = "Impressora sem papel";
+                Tela.Clicar(tela, "btnCancelar_Click");
+                Application.DoEvents();
+                Assert.True(principal.Visible);
+                Assert.False(janela.Visible);
+
+                menu.Single(x => x.Text == Resources.NOVO_CHAMADO).PerformClick();
+                Assert.Same(janela, Tela.Campo<Form>(principal, "_janelaNovoChamado"));
+                Assert.True(janela.Visible);
+                Assert.Equal("Impressora sem papel", Tela.Campo<Control>(tela, "textAssunto").Text);
+
+                menu.Single(x => x.Text == Resources.AJUDA).PerformClick();
+                menu.Single(x => x.Text == Resources.DASHBOARD_TITULO).PerformClick();
+                Assert.IsType<dashboard>(painel.Controls.Cast<Control>().Single());
+                janela.Dispose();
+            }
+        }
     }
 }

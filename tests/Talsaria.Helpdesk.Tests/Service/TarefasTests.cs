@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Newtonsoft.Json.Linq;
 using Talsaria.Helpdesk.Agente.Service.Tarefas;
 using Talsaria.Helpdesk.Infraestrutura;
@@ -24,6 +25,20 @@ namespace Talsaria.Helpdesk.Tests.Service
                     tarefa.Executar();
                 foreach (var tarefa in tarefas)
                     tarefa.Parar();
+            }
+        }
+
+        /// <summary>
+        /// Two disk readings 1.5 s apart.
+        /// </summary>
+        public class DuasLeiturasDeDisco : MarshalByRefObject
+        {
+            public void Executar()
+            {
+                var monitor = new MonitorEspacoDisco();
+                monitor.Executar();
+                Thread.Sleep(1500);
+                monitor.Executar();
             }
         }
 
@@ -52,6 +67,34 @@ namespace Talsaria.Helpdesk.Tests.Service
                 Assert.InRange((double)processador["total_porcentagem_utilizado"], 0, 100);
                 var raiz = Assert.Single(logs, x => (int)x["tipo_monitoramento"] == 3 && (string)x["disco_nome"] == "/");
                 Assert.True((double)raiz["total_espaco_utilizado"] > 0);
+            }
+        }
+
+        [Fact]
+        public void ODiscoELidoDeNovoNoIntervaloConfigurado()
+        {
+            using (var banco = new BancoTeste())
+            {
+                banco.Executar("CREATE TABLE IF NOT EXISTS configuracao_monitoramento (tipo_monitoramento_id INTEGER, valor_inicial INTEGER, valor_pico INTEGER, parametro_monitoramento INTEGER)");
+                banco.Executar("DELETE FROM configuracao_monitoramento");
+                banco.Executar("INSERT INTO configuracao_monitoramento (tipo_monitoramento_id, valor_inicial) VALUES (3, 1)");
+                banco.Executar("INSERT INTO configuracao (token) SELECT 'dispositivo-exemplo-0100' WHERE NOT EXISTS (SELECT 1 FROM configuracao)");
+            }
+
+            try
+            {
+                using (var servidor = new ServidorHelpdesk())
+                {
+                    servidor.CriarComHostAgente<DuasLeiturasDeDisco>().Executar();
+
+                    var logs = servidor.Recebidos("api/monitoramento-dispositivo", "POST").SelectMany(x => x["body"]["logs"]);
+                    Assert.Equal(2, logs.Count(x => (int)x["tipo_monitoramento"] == 3 && (string)x["disco_nome"] == "/"));
+                }
+            }
+            finally
+            {
+                using (var banco = new BancoTeste())
+                    banco.Executar("DELETE FROM configuracao_monitoramento");
             }
         }
     }
