@@ -14,7 +14,6 @@ namespace Talsaria.Helpdesk.Agente.Service.Tarefas
     public class MonitorEspacoDisco : ITarefa
     {
         private int INTERVALO_PADRAO = 1800;
-        private readonly int intervalo = 1800;
         private DateTime? ultima_execucao;
 
         public void Executar()

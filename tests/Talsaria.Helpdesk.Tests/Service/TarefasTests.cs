@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using Talsaria.Helpdesk.Agente.Service.Tarefas;
+using Talsaria.Helpdesk.Dominio.Repositorio;
 using Talsaria.Helpdesk.Infraestrutura;
 using Talsaria.Helpdesk.Tests.Dominio;
 using Xunit;
@@ -73,9 +74,10 @@ namespace Talsaria.Helpdesk.Tests.Service
         [Fact]
         public void ODiscoELidoDeNovoNoIntervaloConfigurado()
         {
+            // The repository creates its table.
+            new ConfiguracaoMonitoramentoRepositorio();
             using (var banco = new BancoTeste())
             {
-                banco.Executar("CREATE TABLE IF NOT EXISTS configuracao_monitoramento (tipo_monitoramento_id INTEGER, valor_inicial INTEGER, valor_pico INTEGER, parametro_monitoramento INTEGER)");
                 banco.Executar("DELETE FROM configuracao_monitoramento");
                 banco.Executar("INSERT INTO configuracao_monitoramento (tipo_monitoramento_id, valor_inicial) VALUES (3, 1)");
                 banco.Executar("INSERT INTO configuracao (token) SELECT 'dispositivo-exemplo-0100' WHERE NOT EXISTS (SELECT 1 FROM configuracao)");
