@@ -37,11 +37,13 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Console
         {
             // ReadLine blocks, so it runs on its own task to be raced against the cancel signal.
             Task<string> t = Task.Factory.StartNew(IConsoleClass.ReadLine);
-            Task<bool> c = Task.Factory.StartNew(() => _autoResetEvent.WaitOne());
+            var waiterCancel = new CancellationTokenSource();
+            Task<bool> c = Task.Factory.StartNew(() => WaitHandle.WaitAny(new WaitHandle[] { _autoResetEvent, waiterCancel.Token.WaitHandle }) == 0);
 
             // Whichever finishes first decides; a ReadLine left running after cancel keeps
             // blocking in the background.
             Task first = await Task.WhenAny(t, c);
+            waiterCancel.Cancel();
             // A null line means input ended, so it is treated the same as a cancel.
             if (first == t && t.Result != null)
                 return t.Result;
