@@ -20,7 +20,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Extensions
             if (record is not null && record.Properties?.Count > 0)
             {
                 eventProperties.AppendLine();
-                record.Properties.Aggregate(eventProperties, (sb, p) => sb.AppendLine(p.Value.ToString()));
+                record.Properties.Aggregate(eventProperties, (sb, p) => sb.AppendLine(p.Value?.ToString()));
                 eventProperties.Insert(0, Resources.MSG_EVENTVIEWER_PROPERTIES);
             }
             return eventProperties.ToString();
