@@ -126,9 +126,9 @@ public class LinuxParserTests
                 """),
             new Run("df -hk", Df),
             new Run("lshw -class disk", Lshw),
-            new Run("blkid /dev/nvme0n1p1", "/dev/nvme0n1p1: UUID=\"8C1A-2B3D\" BLOCK_SIZE=\"512\" TYPE=\"vfat\" PARTUUID=\"5e3f0d2c-01a4-4b7e-8f5d-1c2b3a4d5e6f\""),
+            new Run("blkid /dev/nvme0n1p1", "/dev/nvme0n1p1: UUID=\"8C1A-2B3D\" BLOCK_SIZE=\"512\" TYPE=\"vfat\" PARTLABEL=\"EFI System Partition\" PARTUUID=\"5e3f0d2c-01a4-4b7e-8f5d-1c2b3a4d5e6f\""),
             new Run("blkid /dev/nvme0n1p2", "/dev/nvme0n1p2: LABEL=\"sistema\" UUID=\"0b7f6c2e-91d4-4a3b-8e5f-7a6b5c4d3e2f\" BLOCK_SIZE=\"4096\" TYPE=\"ext4\" PARTUUID=\"3f2a9c1e-8b1d-4c55-9a7e-2d0c6b1f4e21\""),
-            new Run("blkid /dev/sdb", "/dev/sdb: LABEL=\"BACKUP\" UUID=\"1A2B-3C4D\" BLOCK_SIZE=\"512\" TYPE=\"vfat\""),
+            new Run("blkid /dev/sdb", "/dev/sdb: SEC_TYPE=\"msdos\" LABEL=\"BACKUP\" UUID=\"1A2B-3C4D\" BLOCK_SIZE=\"512\" TYPE=\"vfat\""),
             new Run("lsblk -ndo PKNAME /dev/nvme0n1p1", "nvme0n1"),
             new Run("lsblk -ndo PKNAME /dev/nvme0n1p2", "nvme0n1"),
             new Run("lsblk -o PARTUUID /dev/nvme0n1p1", "PARTUUID\n5e3f0d2c-01a4-4b7e-8f5d-1c2b3a4d5e6f"),
@@ -178,6 +178,8 @@ public class LinuxParserTests
         Assert.Equal(392200100UL * 1024, root.EspacoLivre);
         Assert.Equal("estacao-07", root.NomeSistema);
         Assert.Equal(SystemDisk.None, units[0].SistemaDiscoId);
+        // A key is read whole: PARTLABEL is no LABEL, and the stick's SEC_TYPE no TYPE.
+        Assert.Equal(("vfat", ""), (units[0].Formato, units[0].Rotulo));
 
         var stick = units[2];
         Assert.Equal((DiskType.USB, DriveType.Removable, SystemDisk.USB, "Removable media"), (stick.TipoDisco, stick.TipoDrive, stick.SistemaDiscoId, stick.TipoMedia));
