@@ -67,6 +67,7 @@ public class FdiskParser : IFdiskParser
 						currentPartition = null;
 					}
 					disksWithoutParsedPartitions = false;
+					currentDisk = "";
 					continue;
 				}
 			}
@@ -112,7 +113,7 @@ public class FdiskParser : IFdiskParser
 			}
 		}
 		// Flushes the last state, because output may end without two blank lines.
-		if (currentDisk != null)
+		if (!string.IsNullOrEmpty(currentDisk) && !disksWithoutParsedPartitions)
 		{
 			FdiskInformation information3 = new FdiskInformation(currentPartition, currentDisk, currentDiskSize, currentSystem, currentGeometry);
 			ret.Add(information3);
