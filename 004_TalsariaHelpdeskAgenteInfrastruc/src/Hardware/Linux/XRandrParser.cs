@@ -45,6 +45,11 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.Linux
 
             List<XRandrDisplayInfo> result = new();
 
+            if (string.IsNullOrEmpty(display) || !Regex.IsMatch(display, @"^[0-9A-Za-z._-]+$"))
+            {
+                return result;
+            }
+
             var loggedUser = _systemInfo.GetUserNameAsync().Result;
             // The command runs as the logged-in user through runuser, since the X display belongs
             // to that session; LANG=C keeps xrandr's labels in English so the text checks below
