@@ -208,6 +208,13 @@ public class MACUSBDataTypeParser : IMACUSBDataTypeParser
             {
                 // Adding as child to the last
                 dictionary[closestInSizeKey].Last().AddSubDevice(currentUSBdevice);
+                // The child also starts or extends its own level so deeper devices can attach to it.
+                var ownLevelKey = (currentBusController, identSize);
+                if (!dictionary.ContainsKey(ownLevelKey))
+                {
+                    dictionary[ownLevelKey] = new List<MACUSBDevice>();
+                }
+                dictionary[ownLevelKey].Add(currentUSBdevice);
             }
         }
         else
