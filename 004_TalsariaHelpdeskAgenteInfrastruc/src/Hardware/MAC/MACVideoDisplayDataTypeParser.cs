@@ -3,6 +3,7 @@ using Talsaria.Helpdesk.Agente.Application.Interfaces.Helpers;
 using Talsaria.Helpdesk.Agente.Domain.Model.MAC;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.MAC;
@@ -90,13 +91,13 @@ public class MACVideoDisplayDataTypeParser : IMACVideoDisplayDataTypeParser
                 else if (v.StartsWith("UI Looks like: "))
                 {
                     // The refresh rate follows "@", for example "1440 x 900 @ 60.00Hz"; a
-                    // non-integer rate fails TryParse and is left unset.
+                    // decimal rate is rounded to the nearest whole number.
                     string[] splits = v.Split('@');
                     if (splits.Length == 2)
                     {
-                        if(uint.TryParse(splits[1].Replace("Hz", string.Empty).Trim(), out uint parsedCurrentRefreshRate))
+                        if(double.TryParse(splits[1].Replace("Hz", string.Empty).Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double parsedCurrentRefreshRate))
                         {
-                            display.CurrentRefreshRate = parsedCurrentRefreshRate;
+                            display.CurrentRefreshRate = (uint)Math.Round(parsedCurrentRefreshRate);
                         }
                     }
                 }
