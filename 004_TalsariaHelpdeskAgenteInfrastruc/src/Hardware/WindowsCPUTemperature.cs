@@ -156,10 +156,11 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware
                         if (!tuple.success || tuple.error != null)
                         {
                             _logger.LogError(Resources.MSG_CPUID_INITIALIZE_ERROR, tuple.error);
-                            // A failed init is destroyed while _initialized is still false, so
-                            // DestroyCpuId does nothing here. The next call retries the full
+                            // A failed init is closed and destroyed here while _initialized stays
+                            // false. The next call retries the full
                             // initialization.
-                            DestroyCpuId();
+                            _cpuIdSdk.Close();
+                            _cpuIdSdk.DestroyInstance();
                             return false;
                         }
 
