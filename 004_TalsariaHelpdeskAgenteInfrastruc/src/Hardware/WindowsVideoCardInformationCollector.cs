@@ -129,8 +129,8 @@ public class WindowsVideoCardInformationCollector : IVideoCardInformationCollect
 
 	private IEnumerable<VideoCardInformation> ReadMemoryFromRegistry(IEnumerable<VideoCardInformation> videoCards)
 	{
-		// Each card's registry instance is found by its position in this sequence, not by its
-		// device ID, so the order of the query result decides which key is read.
+		// Each card's registry instance is taken from its device's driver key; the position in
+		// this sequence is used only when that key is not available.
 		return videoCards
 			.Select(async (videoCard, index) =>
 			{
@@ -138,7 +138,12 @@ public class WindowsVideoCardInformationCollector : IVideoCardInformationCollect
 				{
 					// The index is padded to four digits, so the third card (index 2) reads the
 					// subkey ending in "0002".
-					var formatedIndex = index.ToString("D4");
+					var driverKey = videoCard.DeviceInstanceID == null
+						? null
+						: _windowsRegistry.GetValue<String>($@"SYSTEM\CurrentControlSet\Enum\{videoCard.DeviceInstanceID}", "Driver");
+					var formatedIndex = String.IsNullOrEmpty(driverKey)
+						? index.ToString("D4")
+						: driverKey.Substring(driverKey.LastIndexOf('\\') + 1);
 					var registryInstancePath = $"{VIDEO_MEMORY_SIZE}{formatedIndex}";
 					// When the registry value is missing, the memory size reported by the system
 					// query is kept.
