@@ -37,9 +37,9 @@ public class ProcessHelper : IProcessHelper
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.RedirectStandardOutput = true;
             process.StartInfo.RedirectStandardError = true;
-            // Only stdout is decoded as UTF-8. The outputEncoding parameter is never applied, and
+            // Only stdout is decoded with outputEncoding, or UTF-8 when none is given, and
             // stderr uses the default encoding.
-            process.StartInfo.StandardOutputEncoding = Encoding.UTF8;
+            process.StartInfo.StandardOutputEncoding = outputEncoding ?? Encoding.UTF8;
 
             //adiciona as variáveis de ambiente
             if (environmentVariables is not null)
