@@ -37,7 +37,6 @@ public class WindowsBrowserLauncher : IBrowserLauncher
         try
         {
             //adjust url
-            url = url.Replace("&", "^&");
             // These are percent-encoded so that quotes and spaces cannot split the quoted argument
             // passed to the browser.
             url = url.Replace("\"", "%22").Replace(" ", "%20");
