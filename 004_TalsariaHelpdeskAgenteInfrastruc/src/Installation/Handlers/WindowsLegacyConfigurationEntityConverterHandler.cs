@@ -77,7 +77,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Installation.Handlers
 
         private void WriteToken(string token)
         {
-            _configuracaoService.UpdateTokenAsync(token);
+            _configuracaoService.UpdateTokenAsync(token).GetAwaiter().GetResult();
             // The token is kept in both the configuration store and the registry value "token"
             // under REGISTRY_KEY.
             _windowsRegistry.Write(REGISTRY_KEY, "token", token, RegistryValueKind.String);
@@ -85,7 +85,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Installation.Handlers
 
         private void WriteIdentifier(string identifier)
         {
-            _configuracaoService.UpdateIdentifierAsync(identifier);
+            _configuracaoService.UpdateIdentifierAsync(identifier).GetAwaiter().GetResult();
             // This is stored under the value name "identifier", next to "token" in the same key.
             _windowsRegistry.Write(REGISTRY_KEY, "identifier", identifier, RegistryValueKind.String);
         }
