@@ -138,9 +138,10 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Pipes
                 // The delay starts after the write, so requestTimeout covers only the wait for the
                 // reply.
                 var timeoutTask = Task.Delay(requestTimeout);
+                Task readTask;
                 // The blocking Read runs on a pool thread and races the delay. Whichever finishes
                 // first decides the outcome.
-                if (await Task.WhenAny(Task.Run(() =>
+                if (await Task.WhenAny(readTask = Task.Run(() =>
                 {
                     read = pipeClient.Read(receiveBuffer, 0, receiveBuffer.Length);
                     result = Encoding.GetString(receiveBuffer, 0, read);
@@ -150,6 +151,8 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Pipes
                     pipeClient.Close();
                     throw new PipeTimeoutException(pipeName);
                 }
+
+                await readTask;
             }
 
             // Null only if the read never ran. A server that closes without sending gives an empty
