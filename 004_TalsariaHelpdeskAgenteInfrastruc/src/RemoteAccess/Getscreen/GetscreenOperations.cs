@@ -58,13 +58,13 @@ public abstract class GetscreenOperations : IGetscreenOperations
 
         // Registration runs first and configuration only when it succeeded; Configure registers
         // the user again after a successful config.
-        await DoActionOnFile(async file =>
+        await DoActionOnFile(file =>
         {
             returnValue = RegisterUser(user, file);
-
-            if (returnValue)
-                returnValue = await Configure(user, computerName);
         }, true);
+
+        if (returnValue)
+            returnValue = await Configure(user, computerName);
 
         return returnValue;
     }
