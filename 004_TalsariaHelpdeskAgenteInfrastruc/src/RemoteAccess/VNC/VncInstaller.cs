@@ -104,7 +104,7 @@ public class VncInstaller : IVncInstaller
         // Sets the service to start on demand, so it runs only when explicitly started and not at
         // boot.
         _processHelper.LaunchProcess("SC",
-            "config uvnc_service_talsaria start=demand",
+            "config uvnc_service start=demand",
             INFINITE_TIMEOUT,
             out result,
             out errors,
