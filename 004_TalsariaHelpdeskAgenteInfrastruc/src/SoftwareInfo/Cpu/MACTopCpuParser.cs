@@ -56,9 +56,9 @@ public class MACTopCpuParser : IMACTopCpuParser
         foreach (var line in stringOutput.Skip(1))
         {
             var topPid = GetTopPid(line.Split(' ', StringSplitOptions.None)[0]);
-            // Invariant culture reads "25.5" as 25.5; a comma decimal such as "25,5" is not read
-            // as 25.5 under this culture.
-            var topCpu = Convert.ToDouble(line.Substring(cpuIndex).Split(' ', StringSplitOptions.None)[0], CultureInfo.InvariantCulture);
+            // Invariant culture reads "25.5" as 25.5; a comma decimal such as "25,5" is changed
+            // to "25.5" before parsing.
+            var topCpu = Convert.ToDouble(line.Substring(cpuIndex).Split(' ', StringSplitOptions.None)[0].Replace(',', '.'), CultureInfo.InvariantCulture);
             var topName = line.Substring(nameIndex, cpuIndex - nameIndex).Trim();
 
             macTopCpus.Add(new MACTopCpu(topPid, topName, topCpu));
