@@ -52,9 +52,15 @@ public class MACApplicationDataTypeParser : IMACApplicationDataTypeParser
     {
         _actionsDictionary["Version"] = (string line, MACApplicationDataType x) => x.Version = line;
         _actionsDictionary["Obtained from"] = (string line, MACApplicationDataType x) => x.ObtainedFrom = line;
-        // DateTime.Parse uses the current culture, so a date whose layout does not fit it throws
-        // and stops the whole listing.
-        _actionsDictionary["Last Modified"] = (string line, MACApplicationDataType x) => x.LastModified = DateTime.Parse(s: line);
+        // DateTime.TryParse uses the current culture, so a date whose layout does not fit it is
+        // left unset.
+        _actionsDictionary["Last Modified"] = (string line, MACApplicationDataType x) =>
+        {
+            if (DateTime.TryParse(line, out DateTime lastModified))
+            {
+                x.LastModified = lastModified;
+            }
+        };
         _actionsDictionary["Kind"] = (string line, MACApplicationDataType x) => x.Kind = line;
         _actionsDictionary["Location"] = (string line, MACApplicationDataType x) => x.Location = line;
         _actionsDictionary["Signed by"] = (string line, MACApplicationDataType x) => x.SignedBy = line;
