@@ -48,6 +48,8 @@ public class WebSocketSharpClient : IEventWebSocketClient
     {
         if (_ws is null || (_ws.ReadyState != WebSocketSharp.WebSocketState.Open && _ws.ReadyState != WebSocketSharp.WebSocketState.Connecting))
         {
+            RemoveEvents();
+            _ws?.CloseAsync();
             _ws = new WebSocketSharp.WebSocket(uri);
             // Handlers are attached before Connect, so the OnOpen raised during connection is not
             // missed.
