@@ -79,11 +79,13 @@ public class ParametroMonitoramentoEqualityComparer : IEqualityComparer<Parametr
         hashCode.Add(obj.TipoAcaoId);
         hashCode.Add(obj.EmailEnvio);
 
-        // Steps are hashed in the order they are enumerated.
+        // Steps are hashed without regard to order or duplicates, as in Equals.
         if (obj.Passos != null)
         {
-            foreach (var passo in obj.Passos)
-                hashCode.Add(passo);
+            int passosHash = 0;
+            foreach (var passo in obj.Passos.Distinct())
+                passosHash ^= passo?.GetHashCode() ?? 0;
+            hashCode.Add(passosHash);
         }
 
         return hashCode.ToHashCode();
