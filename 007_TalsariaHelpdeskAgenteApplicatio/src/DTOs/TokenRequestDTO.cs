@@ -36,7 +36,15 @@ namespace Talsaria.Helpdesk.Agente.Application.DTOs
     }
     public override int GetHashCode()
     {
-      return HashCode.Combine(token, macaddress, lista_macaddress, is_vm, numero_serial, identificador_unico);
+      int hash = HashCode.Combine(token, macaddress, is_vm, numero_serial, identificador_unico);
+      if (lista_macaddress != null)
+      {
+        foreach (string mac in lista_macaddress)
+        {
+          hash = HashCode.Combine(hash, mac);
+        }
+      }
+      return hash;
     }
   }
 }
