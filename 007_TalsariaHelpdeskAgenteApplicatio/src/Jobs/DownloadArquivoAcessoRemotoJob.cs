@@ -87,15 +87,14 @@ public class DownloadArquivoAcessoRemotoJob : Job
             var filename = result.Split('|')[1];
             _fileId = result.Split('|')[2].Replace("\r\n", string.Empty);
 
-            // StartDownload swallows its own errors, so the info file is deleted even when the
-            // download or the finish report failed.
-            await StartDownload(_fileId, filename, url);
-
-            DeleteInfoFile(file);
+            // StartDownload logs its errors and returns false, so the info file is kept for the
+            // next run when the download or the finish report failed.
+            if (await StartDownload(_fileId, filename, url))
+                DeleteInfoFile(file);
         }
     }
 
-    private async Task StartDownload(string id, string name, string link)
+    private async Task<bool> StartDownload(string id, string name, string link)
     {
         try
         {
@@ -115,10 +114,12 @@ public class DownloadArquivoAcessoRemotoJob : Job
             await _deviceAPI.DownloadFileAsync(link, path_download_file);
             // The download is reported as finished only after the file has been saved.
             await _remoteAccessAPI.FinishAttachmentDownloadAsync(id);
+            return true;
         }
         catch (Exception e)
         {
             _logger.LogError(e, Resources.MSG_FAILED_START_FILE_DOWNLOAD);
+            return false;
         }
     }
 
