@@ -71,9 +71,9 @@ namespace Talsaria.Helpdesk.Agente.Application.Profiles
             int? uso = null;
             if (!string.IsNullOrEmpty(usoCpu))
             {
-                // Every non-digit is dropped, not only a trailing percent sign: "45%" becomes 45,
-                // but "45.7" becomes 457 and "-3" becomes 3.
-                usoCpu = new string(usoCpu.Where(x => char.IsDigit(x)).ToArray());
+                // Text from the first decimal separator on is ignored and every other non-digit is
+                // dropped: "45%" becomes 45, "45.7" becomes 45 and "-3" becomes 3.
+                usoCpu = new string(usoCpu.TakeWhile(x => x != '.' && x != ',').Where(x => char.IsDigit(x)).ToArray());
                 // TryParse fails on an empty string, so text with no digits yields null. It also
                 // fails when the digits overflow int, for example "99999999999", which yields null
                 // too.

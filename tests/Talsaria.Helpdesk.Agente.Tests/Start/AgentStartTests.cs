@@ -62,6 +62,9 @@ public class AgentStartTests : IAsyncLifetime
             Assert.Equal((configuracao.Token, Environment.MachineName), ((string)inventory["token"], (string)inventory["body"]!["hostname"]));
             // Each adapter's gateway is its default gateway here.
             Assert.All(inventory["body"]!["redes"]!.AsArray(), x => Assert.Equal((string)x!["gateway"], (string)x["gateway_default"]));
+            // The usage sent as "43.17%" is kept in whole percent.
+            var stored = await run.Get<IInformacoesDispositivoService>().GetAsync();
+            Assert.Equal(((string)inventory["body"]!["ram_usage"])!.Split('.', '%')[0], stored.UsoRam.ToString());
 
             Assert.Equal(0, await run.StopAsync());
         }
