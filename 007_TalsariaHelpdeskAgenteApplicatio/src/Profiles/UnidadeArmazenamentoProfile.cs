@@ -32,6 +32,7 @@ public class UnidadeArmazenamentoProfile : Profile
             .ForCtorParam(nameof(Armazenamento.Particoes), opt => opt.MapFrom(src => src.Particoes))
             .ForCtorParam("SerialNumber", opt => opt.MapFrom(src => src.NumeroSerial))
             .ForCtorParam(nameof(Armazenamento.Descricao), opt => opt.MapFrom(src => src.Descricao))
+            .ForCtorParam("Caption", opt => opt.MapFrom(src => src.NomeExibicao))
             .ForCtorParam(nameof(Armazenamento.VersaoFirmware), opt => opt.MapFrom(src => src.VersaoFirmware))
             .ForCtorParam(nameof(Armazenamento.Tamanho), opt => opt.MapFrom(src => src.Tamanho))
             .ForCtorParam(nameof(Armazenamento.Status), opt => opt.MapFrom(src => src.Status))
