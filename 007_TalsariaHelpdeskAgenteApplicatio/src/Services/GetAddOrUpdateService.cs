@@ -25,6 +25,6 @@ namespace Talsaria.Helpdesk.Agente.Application.Services
 
         /// <inheritdoc/>
         public virtual async Task<T> GetAsync(bool trackChanges = false)
-        => (await Repository.GetAllAsync(false)).FirstOrDefault();
+        => (await Repository.GetAllAsync(trackChanges)).FirstOrDefault();
     }
 }
