@@ -89,11 +89,10 @@ namespace Talsaria.Helpdesk.Agente.Application.SoftwareInfo.UserInfo
         #region Private Methods
 
         /// <summary>
-        /// The func task starts when the caller builds the argument, before the file work here, so
-        /// the stored link can change even if the download or save fails; its error is then seen
-        /// only at the await.
+        /// The func is invoked only after the file work here succeeds, so the stored link changes
+        /// only when the icon file is in place; its error is seen at the await.
         /// </summary>
-        private async Task UpdateIcon(string iconName, string iconLink, Task<int> func, string errorMessage)
+        private async Task UpdateIcon(string iconName, string iconLink, Func<Task<int>> func, string errorMessage)
         {
             try
             {
@@ -112,7 +111,7 @@ namespace Talsaria.Helpdesk.Agente.Application.SoftwareInfo.UserInfo
                     _iconConverter.SaveIcon(binario, iconPath);
                 }
 
-                await func;
+                await func();
             }
             catch (Exception ex)
             {
@@ -125,13 +124,13 @@ namespace Talsaria.Helpdesk.Agente.Application.SoftwareInfo.UserInfo
             // The icon is downloaded only when the link differs from the stored one, so an
             // unchanged link causes no network call.
             if (personalization.LinkIconeOnline != link)
-                await UpdateIcon("icone_online.ico", link, _personalizationService.UpdateOnlineIconAsync(link), Resources.MSG_UPDATEONLINEICON_FAILURE);
+                await UpdateIcon("icone_online.ico", link, () => _personalizationService.UpdateOnlineIconAsync(link), Resources.MSG_UPDATEONLINEICON_FAILURE);
         }
 
         private async Task UpdateOfflineIcon(Domain.Entities.Personalizacao personalization, string link)
         {
             if (personalization.LinkIconeOffline != link)
-                await UpdateIcon("icone_offline.ico", link, _personalizationService.UpdateOfflineIconAsync(link), Resources.MSG_UPDATEOFFLINEICON_FAILURE);
+                await UpdateIcon("icone_offline.ico", link, () => _personalizationService.UpdateOfflineIconAsync(link), Resources.MSG_UPDATEOFFLINEICON_FAILURE);
         }
 
         private async Task UpdateQRCode(Domain.Entities.Personalizacao personalization, bool viewQRCode)
