@@ -81,13 +81,13 @@ namespace Talsaria.Helpdesk.Agente.Application.SoftwareOptions
                 // through the parser. A null args array counts as no flag.
                 if (args?.Any(x => x.Equals(GETSCREEN_INSTALLED_QUERY_FLAG)) ?? false)
                 {
-                    _console.WriteLine(currentConfig.GetScreenInstalado ? "1" : "0");
+                    _console.WriteLine(currentConfig?.GetScreenInstalado == true ? "1" : "0");
 
                     exitCode = (int)ExitEnum.ApenasAjuda;
                 }
                 else
                 {
-                    if (string.IsNullOrEmpty(currentConfig.Token))
+                    if (string.IsNullOrEmpty(currentConfig?.Token))
                     {
                         // Shows the user the full path of the executable in the install hint,
                         // built from the base directory plus the entry assembly name.
