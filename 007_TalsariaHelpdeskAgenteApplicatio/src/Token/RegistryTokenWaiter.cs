@@ -95,7 +95,13 @@ namespace Talsaria.Helpdesk.Agente.Application.Token
         {
             if(!string.IsNullOrEmpty(_currentToken) && !string.IsNullOrEmpty(_currentIdentifier))
             {
-                _semaphore.Release();
+                lock (_semaphore)
+                {
+                    if (_semaphore.CurrentCount == 0)
+                    {
+                        _semaphore.Release();
+                    }
+                }
 
             }
         }
