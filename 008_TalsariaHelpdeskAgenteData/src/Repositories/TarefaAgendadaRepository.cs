@@ -35,8 +35,8 @@ public class TarefaAgendadaRepository : Repository<TarefaAgendada>, ITarefaAgend
             // separately below.
             _context.Entry(entityFromDb).CurrentValues.SetValues(entityToUpdate);
 
-            // Points incoming children at the task and its Id before comparison, so new rows carry
-            // the right foreign key when added.
+            // Gives incoming children the task's Id and drops their reference to the detached copy
+            // before comparison, so new rows carry the right foreign key when added.
             UpdateIds(entityToUpdate);
 
             var diasSemanaToUpdate = entityToUpdate.DiasSemanaTarefaAgendada;
@@ -82,7 +82,7 @@ public class TarefaAgendadaRepository : Repository<TarefaAgendada>, ITarefaAgend
         {
             entity.DiasSemanaTarefaAgendada.ToList().ForEach(x =>
             {
-                x.TarefaAgendada = entity;
+                x.TarefaAgendada = null!;
                 x.TarefaAgendadaId = entity.Id;
             });
         }
@@ -94,7 +94,7 @@ public class TarefaAgendadaRepository : Repository<TarefaAgendada>, ITarefaAgend
 
         entity.DiasTarefaAgendada.ToList().ForEach(x =>
         {
-            x.TarefaAgendada = entity;
+            x.TarefaAgendada = null!;
             x.TarefaAgendadaId = entity.Id;
         });
     }
