@@ -5,6 +5,7 @@ using Talsaria.Helpdesk.Infraestrutura;
 using Talsaria.Helpdesk.Linguagem;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using Bunifu.Framework.UI;
 
 namespace Talsaria.Helpdesk.Agente.Interface
@@ -16,7 +17,7 @@ namespace Talsaria.Helpdesk.Agente.Interface
             InitializeComponent();
         }
 
-        private void bunifuImageButton2_Click(object sender, EventArgs e)
+        private async void bunifuImageButton2_Click(object sender, EventArgs e)
         {
             
             try
@@ -47,7 +48,7 @@ namespace Talsaria.Helpdesk.Agente.Interface
                     _progressDownload.Visible = true;
                     _lblProgress.Text = Resources.MSG_INICIO_DOWNLOAD_TV;
                     var ff = new AjudaApi();
-                    byte[] file = ff.DownloadTeamViewer();
+                    byte[] file = await Task.Run(() => ff.DownloadTeamViewer());
                     _progressDownload.Value = 80;
                     File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "TeamViewer.exe"), file);
                 }
@@ -55,9 +56,9 @@ namespace Talsaria.Helpdesk.Agente.Interface
                 System.Diagnostics.Process.Start(Path.Combine(Path.GetTempPath(), "TeamViewer.exe"));
 
                 _progressDownload.Value = 100;
-                Thread.Sleep(1000);
+                await Task.Delay(1000);
                 _progressDownload.Visible = false;
-                Thread.Sleep(1000);
+                await Task.Delay(1000);
                 _lblProgress.Text = Resources.MSG_INICIO_TV;
             }
             catch(Exception ex)

@@ -27,6 +27,11 @@ namespace Talsaria.Helpdesk.Tests.Interface
             using (Tela.Mostrar(tela))
             {
                 Tela.Clicar(tela, "bunifuImageButton2_Click");
+                // The download runs off the window's thread, so the click returns before it ends.
+                Assert.False(File.Exists(baixado));
+                var limite = DateTime.Now.AddSeconds(30);
+                while (!File.Exists(baixado) && DateTime.Now < limite)
+                    Application.DoEvents();
             }
 
             // No remote support tool is installed here, so the screen fetched it to start it.
