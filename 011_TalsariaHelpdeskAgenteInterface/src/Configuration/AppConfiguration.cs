@@ -6,14 +6,15 @@ namespace Talsaria.Helpdesk.Agente.Interface.Configuration
     public class AppConfiguration : IConfiguration
     {
         /// <summary>
-        /// A missing key gives null, which Convert.ChangeType turns into the default for reference
-        /// types but rejects for value types, so an int setting falls back to defaultValue.
+        /// A missing key gives null, so a setting of any type falls back to defaultValue.
         /// </summary>
         public T GetValue<T>(string configurationName, T defaultValue, bool throwExceptions = false)
         {
             try
             {
                 var configuredValue = ConfigurationManager.AppSettings[configurationName];
+                if (configuredValue == null)
+                    return defaultValue;
                 
                 var convertedValue = (T)Convert.ChangeType(configuredValue, typeof(T));
                 
