@@ -16,6 +16,7 @@ namespace Talsaria.Helpdesk.Agente.Service.Monitoramento
         public MonitorProcessamento()
         {
             this.cpuCounter = ObterCpuCounter();
+            AbasteceListaProgramas();
         }
 
         protected override IEnumerable<MonitoramentoLog> ExecutarVerificacao(int parametroMonitoramento, int intervaloPadrao, int intervaloPico)
@@ -24,10 +25,8 @@ namespace Talsaria.Helpdesk.Agente.Service.Monitoramento
             if (cpuCounter == null)
                 return null;
 
-            // Programs are collected before measuring so each gets a starting processor time; the
-            // check pass right after only measures the gap between the two calls.
-            AbasteceListaProgramas();
-
+            // Programs were collected at the end of the previous run (or at construction), so each
+            // is measured over the same period as the processor counter.
             VerificarListaProgramas();
 
             var cpu_medido = Math.Round(cpuCounter.NextValue(), 2);
@@ -42,9 +41,10 @@ namespace Talsaria.Helpdesk.Agente.Service.Monitoramento
                 top_consumo_programas = cpu_medido > parametroMonitoramento ? ListarProgramasComUsoCPU() : null
             };
 
-            // The list is rebuilt each run, so averages only cover samples taken within this one
+            // The list is rebuilt each run, so averages only cover the period up to the next
             // check.
             todos_programas = new List<ProgramaProcessamento>();
+            AbasteceListaProgramas();
 
             return CriarEnumerableRetornoUnico(monitoramento);
         }
