@@ -52,13 +52,16 @@ namespace Talsaria.Helpdesk.Dominio.Rede
             // set running = true
             _isRunning = true;
             _token = token;
-            // run network scan
-            var isCompleted = await RunScanner(ipAddress, mask);
-
-            // set running = false
-            _isRunning = false;
-
-            return isCompleted;
+            try
+            {
+                // run network scan
+                return await RunScanner(ipAddress, mask);
+            }
+            finally
+            {
+                // set running = false
+                _isRunning = false;
+            }
         }
 
         private async Task<bool> RunScanner(string ipAddress, string mask)
