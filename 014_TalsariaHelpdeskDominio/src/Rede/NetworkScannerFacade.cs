@@ -138,13 +138,16 @@ namespace Talsaria.Helpdesk.Dominio.Rede
                 tipo_dispositivo = 0
             };
 
-            _devicesList.Add(dispositivo);
-
-            // Sends each time the list reaches the batch size; with 10, the list is sent and
-            // cleared at 10 devices.
-            if (_devicesList.Count % _devicesToSendToAPI == 0)
+            lock (_devicesList)
             {
-                SendDevicesToAPI();
+                _devicesList.Add(dispositivo);
+
+                // Sends each time the list reaches the batch size; with 10, the list is sent and
+                // cleared at 10 devices.
+                if (_devicesList.Count % _devicesToSendToAPI == 0)
+                {
+                    SendDevicesToAPI();
+                }
             }
         }
 
@@ -194,16 +197,15 @@ namespace Talsaria.Helpdesk.Dominio.Rede
 
         public void ExecuteScan(string ip, NetworkScanParameters parameters)
         {
+            // A second request while a scan runs is ignored before its settings are read.
+            if (_networkScanner.IsRunning)
+            {
+                _log.Debug("O Escaneamento de rede já está em execução...");
+                return;
+            }
+
             if (VerifyScan(parameters) != NO_SCAN)
             {
-                // A second request while a scan runs is ignored, although its settings have
-                // already replaced the current ones in VerifyScan.
-                if (_networkScanner.IsRunning)
-                {
-                    _log.Debug("O Escaneamento de rede já está em execução...");
-                    return;
-                }
-
                 PerformScan(ip);
             }
         }
@@ -211,9 +213,9 @@ namespace Talsaria.Helpdesk.Dominio.Rede
         public void Cancel()
         {
             _lastProgressNotified = 0;
-            // The same token source is kept after cancelling, so later scans receive an already
-            // cancelled token.
+            // A new token source replaces the cancelled one, so later scans receive a fresh token.
             _tokenSource.Cancel();
+            _tokenSource = new CancellationTokenSource();
         }
     }
 }
