@@ -114,7 +114,10 @@ namespace Talsaria.Helpdesk.Dominio.Servico.EnvioApi
 
                 // This runs even after a failed send, but it removes only rows already marked as
                 // sent.
-                _repositorio.ExcluirEnviados();
+                lock (_repositorioLock)
+                {
+                    _repositorio.ExcluirEnviados();
+                }
             }
         }
     }
