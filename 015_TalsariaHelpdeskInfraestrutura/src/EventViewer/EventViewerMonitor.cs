@@ -67,7 +67,8 @@ namespace Talsaria.Helpdesk.Infraestrutura.EventViewer
             _savedQuery = query;
             _lastTimeVerification = lastTimeVerification;
 
-            _eventViewerWatcher.MessageReceived += EventViewerMessageReceived;
+            if (_taskMonitorLogNames == null)
+                _eventViewerWatcher.MessageReceived += EventViewerMessageReceived;
             // A running monitor task is reused, so a second Start only replaces the saved query
             // and start time. Watchers already created keep their old query.
             _taskMonitorLogNames = _taskMonitorLogNames ?? Task.Run(() => MonitorLogNames());
