@@ -33,6 +33,8 @@ namespace NetFwTypeLib
     [TypeIdentifier]
     public interface INetFwProfile
     {
+        void _VtblGap1_1();
+
         /// <summary>
         /// Setting this usually needs administrator rights.
         /// </summary>
