@@ -19,6 +19,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
         private System.Net.WebSockets.WebSocket _ws;
         private string _heartBeatText;
         private System.Timers.Timer _timer;
+        private bool _enableTimerHeartBeat;
 
         public uint ReceiveBufferSze
         {
@@ -34,9 +35,10 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
 
         public bool EnableTimerHeartBeat
         {
-            get { return (_timer != null); }
+            get { return _enableTimerHeartBeat; }
             set
             {
+                _enableTimerHeartBeat = value;
                 if (value)
                 {
                     CreateOrUpdateTimer(_intervalTimerMs);
