@@ -52,6 +52,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
                 {
                     Debug.WriteLine(ex.ToString());
                     client.Close();
+                    return;
                 }
                 Debug.WriteLine(string.Format("Read: {0}", leitura));
                 callback.Invoke(this, leitura);
@@ -76,10 +77,8 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
 
         public void Escrever(string mensagem)
         {
-            using (var stream = _client.GetStream())
-            {
-                WebSocketPacket.Write(stream, mensagem);
-            }
+            var stream = _client.GetStream();
+            WebSocketPacket.Write(stream, mensagem);
         }
 
         public void Desconectar()
