@@ -96,6 +96,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
 
         public static string Read(NetworkStream stream)
         {
+            readFrame:
             var firstByte = (byte)stream.ReadByte();
             byte final = 128;
             byte opCode = 15;
@@ -117,6 +118,20 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
             else
             {
                 data = ReadPayload(stream, length, null);
+            }
+            if (opCode2 == (int)OpCode.Close)
+            {
+                Write(stream, OpCode.Close, data);
+                throw new EndOfStreamException();
+            }
+            if (opCode2 == (int)OpCode.Ping)
+            {
+                Write(stream, OpCode.Pong, data);
+                goto readFrame;
+            }
+            if (opCode2 == (int)OpCode.Pong || opCode2 == (int)OpCode.Binary)
+            {
+                goto readFrame;
             }
             return Encoding.UTF8.GetString(data);
         }
