@@ -20,6 +20,7 @@ public class EventWebSocketClient : IEventWebSocketClient
     private int _intervalTimerMs = 1000;
     private ClientWebSocket _ws = new ClientWebSocket();
     private Timer? _timer;
+    private bool _enableTimerHeartBeat;
 
     public uint ReceiveBufferSize
     {
@@ -37,9 +38,10 @@ public class EventWebSocketClient : IEventWebSocketClient
 
     public bool EnableTimerHeartBeat
     {
-        get => _timer is not null;
+        get => _enableTimerHeartBeat;
         set
         {
+            _enableTimerHeartBeat = value;
             if (value)
             {
                 CreateOrUpdateTimer(_intervalTimerMs);
@@ -275,13 +277,13 @@ public class EventWebSocketClient : IEventWebSocketClient
     }
 
     /// <summary>
-    /// The heartbeat runs only while connected and only with a text to send.
+    /// The heartbeat runs only while connected, switched on and with a text to send.
     /// </summary>
     private void ConfigureTimer()
     {
         if (_timer is not null)
         {
-            _timer.Enabled = !string.IsNullOrEmpty(HeartBeatText);
+            _timer.Enabled = EnableTimerHeartBeat && !string.IsNullOrEmpty(HeartBeatText);
         }
     }
 
