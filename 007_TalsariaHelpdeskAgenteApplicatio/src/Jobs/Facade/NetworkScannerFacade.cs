@@ -89,16 +89,15 @@ namespace Talsaria.Helpdesk.Agente.Application.Jobs.Facade
 
         public async Task ExecuteScanAsync(string ip, NetworkScanParameters parameters)
         {
+            // A scan already in progress is not restarted, and its settings are kept.
+            if (_networkScanner.IsRunning)
+            {
+                _logger.LogInformation(Resources.MSG_NETWORK_SCAN_ALREADY_RUNNING);
+                return;
+            }
+
             if (VerifyScan(parameters) != NO_SCAN)
             {
-                // A scan already in progress is not restarted; the settings above have still been
-                // applied to the scanner.
-                if (_networkScanner.IsRunning)
-                {
-                    _logger.LogInformation(Resources.MSG_NETWORK_SCAN_ALREADY_RUNNING);
-                    return;
-                }
-
                 await PerformScan(ip);
                 return;
             }
@@ -219,13 +218,14 @@ namespace Talsaria.Helpdesk.Agente.Application.Jobs.Facade
         }
 
         /// <summary>
-        /// Cancels the shared token source, which is created once, so later scans start with an
-        /// already cancelled token.
+        /// Cancels the running scan; a new token source replaces the cancelled one, so later scans
+        /// start with a fresh token.
         /// </summary>
         public void Cancel()
         {
             _lastProgressNotified = 0;
             _tokenSource.Cancel();
+            _tokenSource = new();
         }
     }
 }
