@@ -69,7 +69,8 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.EventViewer
             }
             _savedQuery = query;
             _lastTimeVerification = lastTimeVerification;
-            _eventViewerWatcher.MessageReceived += EventViewerMessageReceived;
+            if (_taskMonitorLogNames == null)
+                _eventViewerWatcher.MessageReceived += EventViewerMessageReceived;
             // Only one log-name monitor task runs; calling Start again updates the query and start
             // time but does not start a second loop.
             _taskMonitorLogNames = _taskMonitorLogNames ?? Task.Run(MonitorLogNames);
