@@ -56,9 +56,12 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.MAC
                     else if (currentLineTrimmed.StartsWith("Last Modified: "))
                     {
                         var data = currentLineTrimmed.Replace("Last Modified: ", string.Empty);
-                        // DateTime.Parse uses the current culture and throws on text it cannot
-                        // read.
-                        driverVersion.DriverDate = DateTime.Parse(data);
+                        // DateTime.TryParse uses the current culture, so text it cannot read
+                        // leaves the date unset.
+                        if (DateTime.TryParse(data, out DateTime driverDate))
+                        {
+                            driverVersion.DriverDate = driverDate;
+                        }
                     }
                     else if (currentLineTrimmed.StartsWith("Location: "))
                     {
