@@ -32,8 +32,10 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
             // connecting, so a repeated call while connecting returns the current state.
             if (_ws == null || _ws.ReadyState != WebSocketSharp.WebSocketState.Open && _ws.ReadyState != WebSocketSharp.WebSocketState.Connecting)
             {
-                // Handlers are attached to this new instance only; the previous instance keeps
-                // whatever handlers it had.
+                // The previous instance loses its handlers and is closed, so its late close does
+                // not raise Disconnected for the new connection.
+                RemoveEvents();
+                _ws?.CloseAsync();
                 _ws = new WebSocketSharp.WebSocket(uri);
                 SetEvents();
                 // ConnectAsync returns before the handshake ends, so the returned state is often
