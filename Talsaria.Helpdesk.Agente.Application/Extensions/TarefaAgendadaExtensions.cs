@@ -41,10 +41,10 @@ namespace Talsaria.Helpdesk.Agente.Application.Extensions
                 return true;
             }
 
-            var totalSecons = DateTime.Now.Subtract(tarefa.UltimaExecucao.Value).TotalSeconds;
+            var totalSeconds = DateTime.Now.Subtract(tarefa.UltimaExecucao.Value).TotalSeconds;
             var horaSeconds = tarefa.Hora?.TotalSeconds;
 
-            return totalSecons >= horaSeconds.GetValueOrDefault() && horaSeconds.HasValue;
+            return totalSeconds >= horaSeconds.GetValueOrDefault() && horaSeconds.HasValue;
         }
 
         /// <summary>
@@ -63,8 +63,8 @@ namespace Talsaria.Helpdesk.Agente.Application.Extensions
             }
 
             var exec = tarefa.Data.Value;
-            var miliseconds = DateTime.Now.Subtract(exec).TotalSeconds;
-            if (miliseconds < 0)
+            var elapsedSeconds = DateTime.Now.Subtract(exec).TotalSeconds;
+            if (elapsedSeconds < 0)
             {
                 return false;
             }

@@ -107,14 +107,13 @@ public class MACPeripheralDeviceCollector : IPeripheralDeviceCollector
                                     .Select(x =>
                                     {
                                         // The printer name is split at spaces, so "Foo Bar Baz"
-                                        // yields "Foo" and "Bar Baz". A name with no spaces yields
-                                        // an empty second part. Note that the two values are
-                                        // passed in the opposite order to the other device types.
+                                        // yields the maker "Foo" and the model "Bar Baz". A name
+                                        // with no spaces yields an empty model.
                                         var values = x.PrinterName.Split(' ');
-                                        var deviceName = values[0];
-                                        var manufacturer = string.Join(" ", values.Skip(1));
+                                        var manufacturer = values[0];
+                                        var model = string.Join(" ", values.Skip(1));
 
-                                        return new PerifericoDispositivoModel(TipoPeriferico.Impressora, x.PrinterName, deviceName, manufacturer);
+                                        return new PerifericoDispositivoModel(TipoPeriferico.Impressora, x.PrinterName, manufacturer, model);
                                     }));
     }
 

@@ -518,11 +518,11 @@ namespace Talsaria.Helpdesk.Dominio.Repositorio
         }
 
         /// <summary>
-        /// The parameter is named vncInstalado but it sets the getscreen_instalado column.
+        /// Sets the getscreen_instalado column.
         /// </summary>
-        public bool AdicionarOuAtualizarStatusGetScreenAntesInstalacao(bool vncInstalado)
+        public bool AdicionarOuAtualizarStatusGetScreenAntesInstalacao(bool getscreenInstalado)
         {
-            return AdicionarOuAtualizarStatusAcessoRemotoAntesInstalacao("getscreen_instalado", vncInstalado);
+            return AdicionarOuAtualizarStatusAcessoRemotoAntesInstalacao("getscreen_instalado", getscreenInstalado);
         }
 
         public bool AdicionarOuAtualizarStatusVNCAntesInstalacao(bool vncInstalado)

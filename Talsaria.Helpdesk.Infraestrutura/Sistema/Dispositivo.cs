@@ -622,9 +622,9 @@ namespace Talsaria.Helpdesk.Infraestrutura.Sistema
             {
                 double d_storage_bytes = 0;
 
-                DriveInfo[] dias = DriveInfo.GetDrives();
+                DriveInfo[] drives = DriveInfo.GetDrives();
 
-                foreach (var drive in dias)
+                foreach (var drive in drives)
                 {
                     if (drive.IsReady && drive.DriveType == System.IO.DriveType.Fixed)
                     {
@@ -652,9 +652,9 @@ namespace Talsaria.Helpdesk.Infraestrutura.Sistema
             {
                 double d_storage_bytes = 0;
 
-                DriveInfo[] dias = DriveInfo.GetDrives();
+                DriveInfo[] drives = DriveInfo.GetDrives();
 
-                foreach (var drive in dias)
+                foreach (var drive in drives)
                 {
                     if (drive.IsReady && drive.DriveType == System.IO.DriveType.Fixed)
                     {
@@ -764,7 +764,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.Sistema
             // 1048576 is 1024², so the byte counter value becomes MB, while memoryTotal converts
             // GB to MB. For example, 524288000 bytes is 500 MB, which is 6.25% of an 8192 MB
             // total.
-            int kb = 1048576;
+            int bytesPerMb = 1048576;
             double memoryTotal = Math.Round((memoriaRam.total * 1024), 1);
 
             try
@@ -795,7 +795,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.Sistema
                                 usageProcess.InstanceName = process.ProcessName;
                                 // Integer division leaves usage at 0 for any process under 1 MB,
                                 // and those are skipped.
-                                usage = Convert.ToInt64(usageProcess.NextValue()) / kb;
+                                usage = Convert.ToInt64(usageProcess.NextValue()) / bytesPerMb;
                                 double consumoMemoria = Math.Round((usage * 100 / memoryTotal), 2);
 
                                 if (usage == 0)

@@ -130,8 +130,8 @@ public class MACAppleCpuTemperature : IMACCpuTemperature
 					}
 					else
 					{
-						var key = value.Substring(0, indexOfKey).Trim();
-						var description = value.Substring(indexOfKey, indexOfValue - indexOfKey).Trim();
+						var description = value.Substring(0, indexOfKey).Trim();
+						var key = value.Substring(indexOfKey, indexOfValue - indexOfKey).Trim();
 						// The value column may carry a "°C" suffix. It is parsed with the
 						// invariant culture, so a decimal point is expected no matter what the
 						// machine's locale is.
@@ -139,7 +139,7 @@ public class MACAppleCpuTemperature : IMACCpuTemperature
 						var type = value.Substring(indexOfType).Trim();
 						var valueTemperature = Convert.ToDouble(valueStr, System.Globalization.CultureInfo.InvariantCulture);
 
-						result.Add(new MACISMCTemperature(key, description, valueTemperature, type));
+						result.Add(new MACISMCTemperature(description, key, valueTemperature, type));
 
 					}
 				}

@@ -125,22 +125,21 @@ public abstract class GetscreenOperations : IGetscreenOperations
     protected Boolean ExecuteCommandAndRetryOnTimeout(String file, String parameter, String action)
     {
         Logger.LogInformation(Resources.MSG_RUNNING_GETSCREEN_COMMAND, file, parameter);
-        // LaunchProcess returning false is read as a timeout, so success is true here when the
-        // first run timed out; the command is then retried once.
-        var success = !ProcessHelper.LaunchProcess(file, parameter, COMMAND_TIMEOUT, out var standardMsg, out var errorMsg, out var exitCode);
+        // LaunchProcess returning false is read as a timeout; the command is then retried once.
+        var timedOut = !ProcessHelper.LaunchProcess(file, parameter, COMMAND_TIMEOUT, out var standardMsg, out var errorMsg, out var exitCode);
 
-        if (success)
+        if (timedOut)
         {
             Logger.LogInformation(Resources.MSG_GETSCREEN_COMMAND_TIMEOUT, action);
             // The retry discards its exit code, so the final check below still uses the exit code
             // from the first run.
-            success = !ProcessHelper.LaunchProcess(file, parameter, COMMAND_TIMEOUT, out standardMsg, out errorMsg, out _);
+            timedOut = !ProcessHelper.LaunchProcess(file, parameter, COMMAND_TIMEOUT, out standardMsg, out errorMsg, out _);
         }
 
-        Logger.LogInformation(Resources.MSG_GETSCREEN_ACTION_RESULT, success, standardMsg.TrimEnd(), errorMsg);
+        Logger.LogInformation(Resources.MSG_GETSCREEN_ACTION_RESULT, timedOut, standardMsg.TrimEnd(), errorMsg);
         // Succeeds when the last run did not time out and either the first exit code was zero or
         // the output holds no error lines; error lines are raised through ConfigurationFailure.
-        return !success && (exitCode == 0 || !CheckErrors(standardMsg, GetLogsLineSeparator()));
+        return !timedOut && (exitCode == 0 || !CheckErrors(standardMsg, GetLogsLineSeparator()));
     }
 
     protected virtual void RaiseConfigurationFailure(IEnumerable<String> errors) =>
