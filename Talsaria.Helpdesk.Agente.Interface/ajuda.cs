@@ -47,8 +47,8 @@ namespace Talsaria.Helpdesk.Agente.Interface
 
                     _progressDownload.Visible = true;
                     _lblProgress.Text = Resources.MSG_INICIO_DOWNLOAD_TV;
-                    var ff = new AjudaApi();
-                    byte[] file = await Task.Run(() => ff.DownloadTeamViewer());
+                    var ajudaApi = new AjudaApi();
+                    byte[] file = await Task.Run(() => ajudaApi.DownloadTeamViewer());
                     _progressDownload.Value = 80;
                     File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "TeamViewer.exe"), file);
                 }

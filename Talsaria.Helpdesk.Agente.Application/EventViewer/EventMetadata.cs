@@ -63,8 +63,8 @@ namespace Talsaria.Helpdesk.Agente.Application.EventViewer
             DateTime? startDate = null,
             DateTime? endDate = null)
         {
-            StringBuilder strcb = new StringBuilder();
-            StringBuilder stringChanges = new StringBuilder();
+            StringBuilder queryStatementBuilder = new StringBuilder();
+            StringBuilder resultingQueryBuilder = new StringBuilder();
 
             // Empty or null queries are skipped together with their operator, so they leave no
             // dangling "and" or "or".
@@ -74,39 +74,39 @@ namespace Talsaria.Helpdesk.Agente.Application.EventViewer
 
                 if (!string.IsNullOrEmpty(query))
                 {
-                    strcb.Append(_operationList[i]);
-                    strcb.Append(query);
+                    queryStatementBuilder.Append(_operationList[i]);
+                    queryStatementBuilder.Append(query);
                 }
             }
 
-            StringBuilder join = new StringBuilder();
+            StringBuilder joinQueryStatementBuilder = new StringBuilder();
 
             // The first operator is emitted directly after the node text, so the node string must
             // end in a way that accepts " and ..." or " or ...".
-            stringChanges.AppendFormat("*[{0}{1}", _node, strcb);
+            resultingQueryBuilder.AppendFormat("*[{0}{1}", _node, queryStatementBuilder);
 
             for (int i = 0; i < _queryBuilderList.Count; i++)
             {
                 // Joined queries are built without the time range, so the date filter applies only
                 // to this query's own bracket.
-                join.AppendFormat(" or {0}", _queryBuilderList[i].BuildQuery());
+                joinQueryStatementBuilder.AppendFormat(" or {0}", _queryBuilderList[i].BuildQuery());
             }
 
             if (includeTimeStamp)
             {
                 // The dates are only read when includeTimeStamp is true; BuildQueryWithTimestamp
                 // always supplies both.
-                stringChanges.AppendFormat(" and {0}", GetTimeStamp(startDate.Value, endDate.Value));
+                resultingQueryBuilder.AppendFormat(" and {0}", GetTimeStamp(startDate.Value, endDate.Value));
             }
 
-            stringChanges.AppendFormat("]{0}", join);
+            resultingQueryBuilder.AppendFormat("]{0}", joinQueryStatementBuilder);
 
             if (clearJoin)
             {
                 _queryBuilderList.Clear();
             }
 
-            return stringChanges.ToString();
+            return resultingQueryBuilder.ToString();
         }
 
         public string BuildQuery(bool clearJoin = false)

@@ -36,17 +36,17 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Console
         public async Task<string> CancelableReadLine()
         {
             // ReadLine blocks, so it runs on its own task to be raced against the cancel signal.
-            Task<string> t = Task.Factory.StartNew(IConsoleClass.ReadLine);
+            Task<string> readLineTask = Task.Factory.StartNew(IConsoleClass.ReadLine);
             var waiterCancel = new CancellationTokenSource();
-            Task<bool> c = Task.Factory.StartNew(() => WaitHandle.WaitAny(new WaitHandle[] { _autoResetEvent, waiterCancel.Token.WaitHandle }) == 0);
+            Task<bool> cancelTask = Task.Factory.StartNew(() => WaitHandle.WaitAny(new WaitHandle[] { _autoResetEvent, waiterCancel.Token.WaitHandle }) == 0);
 
             // Whichever finishes first decides; a ReadLine left running after cancel keeps
             // blocking in the background.
-            Task first = await Task.WhenAny(t, c);
+            Task first = await Task.WhenAny(readLineTask, cancelTask);
             waiterCancel.Cancel();
             // A null line means input ended, so it is treated the same as a cancel.
-            if (first == t && t.Result != null)
-                return t.Result;
+            if (first == readLineTask && readLineTask.Result != null)
+                return readLineTask.Result;
 
             throw new ArgumentException(Linguagem.Resources.MSG_CANCELLED_INPUT);
         }

@@ -238,11 +238,11 @@ public class WindowsVideoCardInformationCollector : IVideoCardInformationCollect
 		if (PNPInstanceID == null)
 			return String.Empty;
 
-		var valueOne = String.Format(VIDEOID_GUID_LOCATION_TEMPLATE, PNPInstanceID);
-		var videoID = _windowsRegistry.GetValue<String>(valueOne, "VideoID");
+		var videoIdKeyPath = String.Format(VIDEOID_GUID_LOCATION_TEMPLATE, PNPInstanceID);
+		var videoID = _windowsRegistry.GetValue<String>(videoIdKeyPath, "VideoID");
 
-		var valueTwo = String.Format(VIDEO_PROVIDERNAME_LOCATION_TEMPLATE, videoID ?? String.Empty);
-		var providerName = _windowsRegistry.GetValue<String>(valueTwo, "ProviderName");
+		var providerNameKeyPath = String.Format(VIDEO_PROVIDERNAME_LOCATION_TEMPLATE, videoID ?? String.Empty);
+		var providerName = _windowsRegistry.GetValue<String>(providerNameKeyPath, "ProviderName");
 
 		if (String.IsNullOrEmpty(providerName))
 		{

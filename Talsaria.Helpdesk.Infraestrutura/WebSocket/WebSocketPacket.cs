@@ -99,10 +99,10 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
             readFrame:
             var firstByte = (byte)stream.ReadByte();
             byte final = 128;
-            byte opCode = 15;
+            byte opCodeMask = 15;
 
             bool isFinal = (firstByte & final) == final;
-            int opCode2 = (firstByte & opCode);
+            int opCode = (firstByte & opCodeMask);
 
             var secondByte = (byte)stream.ReadByte();
             byte maskAsk = 128;
@@ -119,17 +119,17 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
             {
                 data = ReadPayload(stream, length, null);
             }
-            if (opCode2 == (int)OpCode.Close)
+            if (opCode == (int)OpCode.Close)
             {
                 Write(stream, OpCode.Close, data);
                 throw new EndOfStreamException();
             }
-            if (opCode2 == (int)OpCode.Ping)
+            if (opCode == (int)OpCode.Ping)
             {
                 Write(stream, OpCode.Pong, data);
                 goto readFrame;
             }
-            if (opCode2 == (int)OpCode.Pong || opCode2 == (int)OpCode.Binary)
+            if (opCode == (int)OpCode.Pong || opCode == (int)OpCode.Binary)
             {
                 goto readFrame;
             }
