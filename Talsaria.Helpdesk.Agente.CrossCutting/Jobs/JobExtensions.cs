@@ -69,9 +69,9 @@ public static class JobExtensions
         return (window || linux || macos);
     }
 
-    private static bool IsValidPlatformAndOS(string currentPlaform, string expectedPlatform, OSPlatform platform)
+    private static bool IsValidPlatformAndOS(string currentPlatform, string expectedPlatform, OSPlatform platform)
     {
-        if (currentPlaform is not null && currentPlaform.ToLower().Equals(expectedPlatform?.ToLower()))
+        if (currentPlatform is not null && currentPlatform.ToLower().Equals(expectedPlatform?.ToLower()))
         {
             return RuntimeInformation.IsOSPlatform(platform);
         }

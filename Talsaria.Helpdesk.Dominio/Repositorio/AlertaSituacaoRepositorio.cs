@@ -55,9 +55,9 @@ namespace Talsaria.Helpdesk.Dominio.Repositorio
 
                 // Older databases were created without tag, so the column is added when it is
                 // missing.
-                bool existeColudua = ExisteColuna("alerta_situacao", "tag");
+                bool existeColuna = ExisteColuna("alerta_situacao", "tag");
 
-                if (!existeColudua)
+                if (!existeColuna)
                 {
                     Executar("ALTER TABLE alerta_situacao ADD COLUMN tag TEXT", new List<KeyValuePair<string, object>>());
                 }

@@ -14,7 +14,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
     {
         private readonly SemaphoreSlim _semaphoreSlim = new SemaphoreSlim(1, 1);
         private readonly ILoggerWrapper _logger;
-        private uint _receiveBufferSze = 1024;
+        private uint _receiveBufferSize = 1024;
         private int _intervalTimerMs = 1000;
         private System.Net.WebSockets.WebSocket _ws;
         private string _heartBeatText;
@@ -23,13 +23,13 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
 
         public uint ReceiveBufferSze
         {
-            get { return _receiveBufferSze; }
+            get { return _receiveBufferSize; }
             set
             {
                 if (value <= 0)
                     throw new ArgumentException("value must be greater than zero.");
 
-                _receiveBufferSze = value;
+                _receiveBufferSize = value;
             }
         }
 
@@ -152,7 +152,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.WebSocket
 
         private async Task ReadData()
         {
-            var buffer = new ArraySegment<byte>(new byte[_receiveBufferSze]);
+            var buffer = new ArraySegment<byte>(new byte[_receiveBufferSize]);
             while (_ws.State == WebSocketState.Open)
             {
                 var socketOk = true;

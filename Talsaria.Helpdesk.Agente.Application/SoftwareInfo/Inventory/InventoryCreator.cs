@@ -77,9 +77,9 @@ namespace Talsaria.Helpdesk.Agente.Application.SoftwareInfo.Inventory
         /// </summary>
         public async Task<InformacoesDispositivoDTO> GetInventoryAsync()
         {
-            Dispositivo disposivo = await GetDeviceAsync();
+            Dispositivo dispositivo = await GetDeviceAsync();
             Sistema sistema = await GetSystemAsync();
-            return await CreateInventoryAsync(disposivo, sistema);
+            return await CreateInventoryAsync(dispositivo, sistema);
         }
 
         /// <summary>

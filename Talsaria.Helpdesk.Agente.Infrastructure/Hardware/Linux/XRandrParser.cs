@@ -103,8 +103,8 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.Linux
             NumberFormatInfo decimalFormat = new NumberFormatInfo { CurrencyDecimalSeparator = "." };
             var resolutionArray = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim(new char[] { '*', '+' })).ToArray();
             var resolution = resolutionArray[0].Replace("x", " x ");
-            float freshRate = Convert.ToSingle(resolutionArray[1], decimalFormat);
-            resolutions.Add(new XrandrDisplayInfoResolution(resolution, freshRate));
+            float refreshRate = Convert.ToSingle(resolutionArray[1], decimalFormat);
+            resolutions.Add(new XrandrDisplayInfoResolution(resolution, refreshRate));
         }
 
         private (string, string) ExtractDisplayNameAndResolution(string line)

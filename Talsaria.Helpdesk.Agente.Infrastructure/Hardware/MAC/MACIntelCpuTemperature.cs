@@ -26,13 +26,13 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.MAC
         {
             var temperature = 0d;
             this._processHelper.LaunchProcess("powermetrics", "--samplers smc -n 1", -1, out var output, out var _, out var _, default!, default!);
-            var templeratureString = output.Split("\n", StringSplitOptions.RemoveEmptyEntries).Where(x => x.StartsWith("CPU die temperature: ")).FirstOrDefault();
+            var temperatureString = output.Split("\n", StringSplitOptions.RemoveEmptyEntries).Where(x => x.StartsWith("CPU die temperature: ")).FirstOrDefault();
 
-            if(templeratureString is not null)
+            if(temperatureString is not null)
             {
-                templeratureString = templeratureString.Replace("CPU die temperature: ", string.Empty).Trim();
+                temperatureString = temperatureString.Replace("CPU die temperature: ", string.Empty).Trim();
                 // The invariant culture makes "45.2 C" parse as 45.2 whatever the machine locale.
-                temperature = Convert.ToDouble(templeratureString.Split(' ')[0], CultureInfo.InvariantCulture);
+                temperature = Convert.ToDouble(temperatureString.Split(' ')[0], CultureInfo.InvariantCulture);
             }            
             
             return temperature;
