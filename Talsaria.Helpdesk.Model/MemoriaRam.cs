@@ -37,7 +37,7 @@ namespace Talsaria.Helpdesk.Model
             {
                 case "GB":
                     // Treats total as bytes, e.g. 17179869184 becomes 16.
-                    var gigaConvertion = (double)total / 1024 / 1024 / 1024;
+                    var gigaConvertion = total / 1024 / 1024 / 1024;
                     dado = Math.Round(gigaConvertion, 2);
                     break;
             }

@@ -16,9 +16,7 @@ namespace Talsaria.Helpdesk.Agente.Interface.Configuration
                 if (configuredValue == null)
                     return defaultValue;
                 
-                var convertedValue = (T)Convert.ChangeType(configuredValue, typeof(T));
-                
-                return convertedValue;
+                return (T)Convert.ChangeType(configuredValue, typeof(T));
             }
             catch
             {

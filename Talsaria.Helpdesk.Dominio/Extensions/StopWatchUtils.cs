@@ -19,9 +19,7 @@ namespace Talsaria.Helpdesk.Dominio.Extensions
 
             var etaMin = (elapsedMinutes / counter) * (total - counter);
 
-            var result = TimeSpan.FromMinutes(etaMin);
-
-            return result;
+            return TimeSpan.FromMinutes(etaMin);
         }
     }
 }

@@ -86,8 +86,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.EventViewer
 
             // With no levels the result is an empty string. With Critical then Error it is
             // "*[System/Level=1] or *[System/Level=2]".
-            var result = queryRoot?.BuildQuery(clearJoin) ?? string.Empty;
-            return result;
+            return queryRoot?.BuildQuery(clearJoin) ?? string.Empty;
         }
     }
 }

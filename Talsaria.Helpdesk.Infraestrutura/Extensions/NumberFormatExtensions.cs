@@ -13,8 +13,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.Extensions
             // The divisor is 1073741824. 3221225472 bytes prints "3 GB". 1610612736 prints 1.50
             // using the current culture's decimal separator.
             double result = value / Math.Pow(1024, 3);
-            string resultFormated = result.ToString(result % 1 == 0 ? "F0" : "F2") + " GB";
-            return resultFormated;
+            return result.ToString(result % 1 == 0 ? "F0" : "F2") + " GB";
         }
 
         public static string ToFormatedFloat(this double value, int decimalPlaces = 2)

@@ -504,9 +504,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.Sistema
         /// <returns></returns>
         public static DriveInfo ObterInformacoesUnidadeArmazenamento(string nome)
         {
-            DriveInfo d = System.IO.DriveInfo.GetDrives().FirstOrDefault(x => x.Name.Contains(nome));
-
-            return d;
+            return System.IO.DriveInfo.GetDrives().FirstOrDefault(x => x.Name.Contains(nome));
         }
 
         public static int ObterNumeroNucleosProcessador()
