@@ -4,7 +4,6 @@ using Talsaria.Helpdesk.Dominio.Servico.Ajuda;
 using Talsaria.Helpdesk.Infraestrutura;
 using Talsaria.Helpdesk.Linguagem;
 using System.IO;
-using System.Threading;
 using System.Threading.Tasks;
 using Bunifu.Framework.UI;
 

@@ -44,8 +44,7 @@ namespace Talsaria.Helpdesk.Infraestrutura.EventViewer
                     catch (Exception e)
                     {
                         _log.Error($"Erro ao criar watcher {log}: {e.Message}", false);
-                        EventLogWatcher falho;
-                        if (_watchers.TryGetValue(log, out falho))
+                        if (_watchers.TryGetValue(log, out var falho))
                         {
                             falho.EventRecordWritten -= Watcher_EventRecordWritten;
                             _watchers.Remove(log);

@@ -35,7 +35,7 @@ public class BlkIdParser : IBlkIdParser
 		// wins.
 		_processHelper.LaunchProcess("blkid", disk ?? "", -1, out string output, out string _, out var _);
 		// The non-greedy group stops at the first closing quote.
-		Regex regex = new Regex("(?<![\\w])" + information + "=\"(.*?)\"");
+		Regex regex = new Regex("(?<!\\w)" + information + "=\"(.*?)\"");
 		Match match = regex.Match(output);
 		if (match.Success && match.Groups.Count > 1)
 		{
