@@ -134,7 +134,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware
                     NOT_AVAILABLE_MEASURE,
                     type,
                     storage.VolumeName,
-                    removable ? SystemDisk.Mac : SystemDisk.None,
+                    disk != null ? SystemDisk.Mac : removable ? SystemDisk.USB : SystemDisk.None,
                     driveType,
                     0,
                     storage.FileSystem,
