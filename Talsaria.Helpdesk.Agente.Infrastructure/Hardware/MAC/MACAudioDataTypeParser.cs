@@ -44,7 +44,7 @@ public class MACAudioDataTypeParser : IMACAudioDataTypeParser
 	{
 		var result = new List<MACAudioDataType>();
 
-		_processHelper.LaunchProcess("system_profiler", "SPAudioDataType", -1, out var output, out var error, out var exitCode);
+		_processHelper.LaunchProcess("system_profiler", "SPAudioDataType", -1, out var output, out var error, out var exitCode, new Dictionary<string, string> { { "LANG", "C" } });
 		// The first four lines are skipped as headers. After that, a line ending in ':' starts a
 		// device, and two blank lines end it.
 		var splittedOutput = output.Split('\n').Skip(TOTAL_HEADERS).Select(x => x.Trim());

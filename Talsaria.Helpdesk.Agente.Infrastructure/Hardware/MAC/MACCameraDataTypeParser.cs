@@ -44,7 +44,7 @@ public class MACCameraDataTypeParser : IMACCameraDataTypeParser
 	{
 		var result = new List<MACCameraDataType>();
 
-		_processHelper.LaunchProcess("system_profiler", "SPCameraDataType", -1, out var output, out var error, out var exitCode);
+		_processHelper.LaunchProcess("system_profiler", "SPCameraDataType", -1, out var output, out var error, out var exitCode, new Dictionary<string, string> { { "LANG", "C" } });
 		// Two header lines are skipped. As with audio, a line ending in ':' opens a camera record
 		// and the second blank line closes it.
 		var splittedOutput = output.Split('\n').Skip(TOTAL_HEADERS).Select(x => x.Trim());

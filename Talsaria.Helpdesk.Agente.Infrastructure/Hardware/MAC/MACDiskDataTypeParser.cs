@@ -82,7 +82,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.MAC
             var disks = new List<MACDiskDataType>();
             MACDiskDataType? currentDevice = null;
 
-            this._processHelper.LaunchProcess("system_profiler", type, -1, out var output, out _, out _, default!, default!);
+            this._processHelper.LaunchProcess("system_profiler", type, -1, out var output, out _, out _, new Dictionary<string, string> { { "LANG", "C" } }, default!);
 
             var lines = output.Split('\n');
 

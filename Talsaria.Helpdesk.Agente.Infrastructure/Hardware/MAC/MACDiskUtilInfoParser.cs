@@ -41,7 +41,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.MAC
             // Quotes and backslashes are removed so the identifier cannot close the quoted
             // argument it is placed in.
             var safeIdentifier = diskIdentifier?.Replace("\"", string.Empty).Replace("\\", string.Empty);
-            this._processHelper.LaunchProcess("diskutil", $"info \"{safeIdentifier}\"", -1, out var output, out var _, out var exitCode, default!, default!);
+            this._processHelper.LaunchProcess("diskutil", $"info \"{safeIdentifier}\"", -1, out var output, out var _, out var exitCode, new Dictionary<string, string> { { "LANG", "C" } }, default!);
 
             // A nonzero exit code throws; the message shows the identifier as passed, not the
             // stripped one.

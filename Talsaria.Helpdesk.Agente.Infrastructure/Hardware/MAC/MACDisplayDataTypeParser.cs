@@ -25,7 +25,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.MAC
         {
             var displays = new List<MACDisplayDataType>();
             MACDisplayDataType? currentItem = null;
-            this._processHelper.LaunchProcess("system_profiler", "SPDisplaysDataType", -1, out var output, out _, out _, default!, default!);
+            this._processHelper.LaunchProcess("system_profiler", "SPDisplaysDataType", -1, out var output, out _, out _, new Dictionary<string, string> { { "LANG", "C" } }, default!);
             var lines = output.Split('\n');            
 
             for (int i = 0; i < lines.Length; i++)

@@ -22,7 +22,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.MAC
 
         public MACDriverVersion GetDriverVersion(string deviceName)
         {
-            this._processHelper.LaunchProcess("system_profiler", "SPExtensionsDataType", -1, out var output, out _, out _, default!, default!);
+            this._processHelper.LaunchProcess("system_profiler", "SPExtensionsDataType", -1, out var output, out _, out _, new Dictionary<string, string> { { "LANG", "C" } }, default!);
             MACDriverVersion driverVersion = null!;
             int blankLines = 0;            
             var lines = output.Split('\n');

@@ -46,7 +46,7 @@ public class MACPrinterDataTypeParser : IMACPrinterDataTypeParser
 
         // The error output and exit code are discarded; an empty output simply yields an empty
         // list.
-        _processHelper.LaunchProcess("system_profiler", "SPPrintersDataType", -1, out string output, out _, out _);
+        _processHelper.LaunchProcess("system_profiler", "SPPrintersDataType", -1, out string output, out _, out _, new Dictionary<string, string> { { "LANG", "C" } });
 
         var splittedLines = output.Split('\n')
             .Skip(TOTAL_HEADERS)

@@ -91,7 +91,7 @@ namespace Talsaria.Helpdesk.Agente.Infrastructure.Hardware.MAC
             var volumes = new List<MACStorageDataType>();
             MACStorageDataType? current = null;
 
-            this._processHelper.LaunchProcess("system_profiler", "SPStorageDataType", -1, out var output, out _, out _, default!, default!);
+            this._processHelper.LaunchProcess("system_profiler", "SPStorageDataType", -1, out var output, out _, out _, new Dictionary<string, string> { { "LANG", "C" } }, default!);
 
             foreach (var line in output.Split('\n'))
             {

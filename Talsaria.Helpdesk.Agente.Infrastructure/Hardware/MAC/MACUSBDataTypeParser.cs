@@ -70,7 +70,7 @@ public class MACUSBDataTypeParser : IMACUSBDataTypeParser
         // so colon lines are then treated as device names.
         int vendorIdLineIndentLevel = int.MaxValue;
         int volumesLineIndentLevel = int.MaxValue;
-        _processHelper.LaunchProcess("system_profiler", "SPUSBDataType", -1, out string output, out _, out _);
+        _processHelper.LaunchProcess("system_profiler", "SPUSBDataType", -1, out string output, out _, out _, new Dictionary<string, string> { { "LANG", "C" } });
         var splittedLines = output.Split('\n')
             .Select(x => x.TrimEnd())
             .Skip(2);

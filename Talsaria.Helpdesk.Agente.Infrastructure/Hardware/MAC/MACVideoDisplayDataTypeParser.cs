@@ -31,7 +31,7 @@ public class MACVideoDisplayDataTypeParser : IMACVideoDisplayDataTypeParser
     public IEnumerable<MACVideoDisplayDataType> GetVideoCards()
     {
         List<MACVideoDisplayDataType> detectedVideoDisplays = new List<MACVideoDisplayDataType>();
-        _processHelper.LaunchProcess("system_profiler", "SPDisplaysDataType", -1, out string output, out _, out _);
+        _processHelper.LaunchProcess("system_profiler", "SPDisplaysDataType", -1, out string output, out _, out _, new Dictionary<string, string> { { "LANG", "C" } });
 
         var splittedLines = output.Split('\n');
         MACVideoDisplayDataType? display = null;

@@ -95,9 +95,8 @@ public class MACApplicationDataTypeParser : IMACApplicationDataTypeParser
     public IEnumerable<MACApplicationDataType> GetApplications()
     {
         List<MACApplicationDataType> result = new();
-        // The process is started without LANG set, so the labels and dates come in the system
-        // language and only English labels match the dictionary keys.
-        this._processHelper.LaunchProcess(path: "system_profiler", args: "SPApplicationsDataType", timeout: -1, out string stdOut, out _, out _);
+        // LANG=C keeps the labels in English, so they match the dictionary keys.
+        this._processHelper.LaunchProcess(path: "system_profiler", args: "SPApplicationsDataType", timeout: -1, out string stdOut, out _, out _, environmentVariables: new Dictionary<string, string> { { "LANG", "C" } });
 
         // Skips the "Applications:" heading and the blank line after it.
         IEnumerable<string> outputLines = stdOut.Split('\n').Skip(count: TOTAL_HEADER_LINES);
